@@ -1,0 +1,56 @@
+// Test helpers: each test starts from a fresh engine and fresh script statics, builds its scene the
+// way a scene file does (objects inactive, fields filled, then activated) and ends with no script
+// exception.
+using System;
+using System.Linq;
+using System.Reflection;
+using StandIn;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class SceneTest : IDisposable
+{
+    // The scripts' statics as the game starts, put back before each test.
+    static readonly FieldInfo[] statics = typeof(LevelScript).Assembly.GetTypes()
+        .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+        .Where(f => !f.IsLiteral && !f.IsInitOnly).ToArray();
+    static readonly object[] initial = statics.Select(f => f.GetValue(null)).ToArray();
+
+    protected SceneTest(string level = "")
+    {
+        for (int i = 0; i < statics.Length; i++) statics[i].SetValue(null, initial[i]);
+        Engine.Reset(level);
+    }
+
+    public virtual void Dispose() { Assert.Empty(Engine.Errors); }
+
+    /// <summary>A new object: a root one starts inactive, a child follows its parent.</summary>
+    protected static GameObject Obj(string name, GameObject parent = null, string tag = null)
+    {
+        GameObject go = new GameObject(name);
+        if (parent == null) go.SetActive(false);
+        else go.transform.parent = parent.transform;
+        if (tag != null) go.tag = tag;
+        return go;
+    }
+
+    /// <summary>The sound manager of every scene, with a named clip for each sound.</summary>
+    protected static SoundPlayScript Sound()
+    {
+        SoundPlayScript s = Obj("SoundManager").AddComponent<SoundPlayScript>();
+        foreach (FieldInfo f in typeof(SoundPlayScript).GetFields().Where(f => f.FieldType == typeof(AudioClip)))
+            f.SetValue(s, new AudioClip { name = f.Name });
+        s.gameObject.SetActive(true);
+        return s;
+    }
+
+    /// <summary>The sound manager's source that was made for this clip.</summary>
+    protected static AudioSource Source(string clip)
+    {
+        return SoundPlayScript.Instance.gameObject.GetComponents<AudioSource>().First(a => a.clip != null && a.clip.name == clip);
+    }
+
+    protected static bool Printed(string line) { return Engine.Log.Contains(line); }
+}
