@@ -36,6 +36,31 @@ public abstract class SceneTest : IDisposable
         return go;
     }
 
+    /// <summary>A new root object with the script, its fields filled before it wakes.</summary>
+    protected static T Build<T>(Action<T> fill = null, string name = null, string tag = null) where T : MonoBehaviour, new()
+    {
+        T script = Obj(name ?? typeof(T).Name, null, tag).AddComponent<T>();
+        if (fill != null) fill(script);
+        script.gameObject.SetActive(true);
+        return script;
+    }
+
+    /// <summary>Loads the level as the game does and runs the frame that loads it.</summary>
+    protected static void Go(string level)
+    {
+        Application.LoadLevel(level);
+        Engine.Frame();
+    }
+
+    /// <summary>Holds the key for one frame, then lets it go for one.</summary>
+    protected static void Press(KeyCode key)
+    {
+        Engine.Hold(key);
+        Engine.Frame();
+        Engine.Release(key);
+        Engine.Frame();
+    }
+
     /// <summary>The sound manager of every scene, with a named clip for each sound.</summary>
     protected static SoundPlayScript Sound()
     {
@@ -53,4 +78,6 @@ public abstract class SceneTest : IDisposable
     }
 
     protected static bool Printed(string line) { return Engine.Log.Contains(line); }
+    protected static int Count(string line) { return Engine.Log.FindAll(l => l == line).Count; }
+    protected const string ShowAd = "VservPlugin YOUR_VSERV_ZONE_ID: showAd";
 }
