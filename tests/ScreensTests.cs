@@ -251,4 +251,207 @@ public class ScreensTests : SceneTest
         final.gameObject.SetActive(false);
         Assert.False(FinalImages.ENEMY_DEAD);
     }
+
+    [Fact]
+    public void Pause_EscapeAndFocusPauseTheGameAndTheMenuResumesRestartsOrLeaves()
+    {
+        Sound();
+        Go(LevelScript.LEVEL3);
+        GameObject canvas = Obj("PauseMenu_Canvas");
+        canvas.SetActive(true);
+        Build<PausingGame>();
+        GamePauseMenu menu = Build<GamePauseMenu>();
+        Engine.Frame();
+        Assert.False(canvas.activeSelf);
+        AudioSource music = SoundPlayScript.Instance.bgSource;
+        Assert.False(music.isPlaying);
+        Engine.Run(0.2f);
+        Assert.True(music.isPlaying);
+
+        Press(KeyCode.Escape);
+        Assert.Equal(0f, Time.timeScale);
+        Assert.True(PausingGame.GAME_PAUSED && canvas.activeSelf && music.isPaused);
+        Press(KeyCode.Escape);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.False(PausingGame.GAME_PAUSED || canvas.activeSelf);
+        Assert.True(music.isPlaying);
+
+        Engine.Broadcast("OnApplicationFocus", false);
+        Assert.Equal(0f, Time.timeScale);
+        menu.resumeGame();
+        Assert.Equal(1f, Time.timeScale);
+        Assert.False(canvas.activeSelf);
+
+        menu.restartGame();
+        string built = null;
+        Engine.SceneBuilder = level => built = level;
+        Engine.Frame();
+        Assert.Equal(LevelScript.LEVEL3, built);
+        Time.timeScale = 0;
+        Build<GamePauseMenu>().goTOMenu();
+        Engine.Frame();
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal("Menu", Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void Pause_WithNoPauseCanvasStillPausesAndResumes()
+    {
+        Sound();
+        Build<PausingGame>();
+        Press(KeyCode.Escape);
+        Assert.Equal(0f, Time.timeScale);
+        Press(KeyCode.Escape);
+        Assert.Equal(1f, Time.timeScale);
+    }
+
+    [Fact]
+    public void SoundButtons_ToggleAndSaveTheFlagsAndTheIconsFollow()
+    {
+        Sound();
+        Go(LevelScript.MENULEVEL);
+        SoundButtons buttons = Build<SoundButtons>(b =>
+        {
+            b.soundImage = Obj("sound", b.gameObject).AddComponent<Image>();
+            b.musicImage = Obj("music", b.gameObject).AddComponent<Image>();
+            b.soundOn = new Sprite(); b.soundOff = new Sprite(); b.musicOn = new Sprite(); b.musicOff = new Sprite();
+        });
+        Engine.Frame();
+        Assert.Same(buttons.soundOn, buttons.soundImage.sprite);
+        Assert.Same(buttons.musicOn, buttons.musicImage.sprite);
+        AudioSource menuMusic = Source("menuBgClip");
+        Assert.True(menuMusic.isPlaying);
+
+        buttons.changeSoundOption();
+        buttons.changeMusicOption();
+        Engine.Frame();
+        Assert.False(SoundPlayScript.PLAY_SOUND || SoundPlayScript.PLAY_MUSIC);
+        Assert.Equal(0, PlayerPrefs.GetInt("Sound", 1) + PlayerPrefs.GetInt("Music", 1));
+        Assert.Same(buttons.soundOff, buttons.soundImage.sprite);
+        Assert.Same(buttons.musicOff, buttons.musicImage.sprite);
+        Assert.False(menuMusic.isPlaying);
+
+        buttons.changeSoundOption();
+        buttons.changeMusicOption();
+        Engine.Frame();
+        Assert.True(SoundPlayScript.PLAY_SOUND && SoundPlayScript.PLAY_MUSIC);
+        Assert.Equal(2, PlayerPrefs.GetInt("Sound") + PlayerPrefs.GetInt("Music"));
+        Assert.Same(buttons.musicOn, buttons.musicImage.sprite);
+        Assert.True(menuMusic.isPlaying);
+    }
+
+    [Fact]
+    public void SoundManager_OneSurvivesLoadsReadsTheSavedSwitchesAndFollowsTheLevels()
+    {
+        PlayerPrefs.SetInt("Sound", 0);
+        SoundPlayScript first = Sound();
+        SoundPlayScript second = Sound();
+        Engine.Frame();
+        Assert.True(second == null);
+        Assert.Same(first, SoundPlayScript.Instance);
+        Assert.False(SoundPlayScript.PLAY_SOUND);
+        Assert.True(SoundPlayScript.PLAY_MUSIC);
+        first.playButtonPressed();
+        Assert.False(Source("buttonClickClip").isPlaying);
+
+        Go(LevelScript.MENULEVEL);
+        Engine.Frame();
+        Assert.False(first == null);
+        Assert.True(Source("menuBgClip").isPlaying);
+        Go(LevelScript.OBJECTIVELEVEL);
+        Engine.Frame();
+        Assert.False(Source("menuBgClip").isPlaying);
+
+        first.playBGMusic();
+        first.playPlayerLost();
+        Assert.False(first.bgSource.isPlaying);
+        Assert.True(Source("playerLost").isPlaying);
+        first.playBGMusic();
+        first.playPlayerWon();
+        Assert.False(first.bgSource.isPlaying);
+        Assert.True(Source("playerWon").isPlaying);
+    }
+
+    [Fact]
+    public void SoundManager_ShowsACachedAdOnceAndExitQuitsHalfASecondLater()
+    {
+        SoundPlayScript sound = Sound();
+        sound.showAd();
+        Engine.Run(0.4f);
+        sound.showAd();
+        Assert.False(Printed(ShowAd));
+        Engine.Run(0.2f);
+        Assert.True(Printed("VservPlugin YOUR_VSERV_ZONE_ID: cacheAd"));
+        sound.showAd();
+        sound.showAd();
+        Assert.Equal(1, Count(ShowAd));
+
+        sound.playBGMusic();
+        Engine.Run(0.6f);
+        sound.StartCoroutine(sound.exitGame());
+        Assert.Equal(2, Count(ShowAd));
+        Engine.Run(0.4f);
+        Assert.Equal(0, Engine.Quits);
+        Engine.Run(0.2f);
+        Assert.Equal(1, Engine.Quits);
+    }
+
+    [Fact]
+    public void Share_WritesTheScreenshotAndSendsItToOneMessagingApp()
+    {
+        Sound();
+        Texture2D texture = new Texture2D(2, 2);
+        texture.SetPixel(1, 0, new Color(1, 0, 0));
+        GameObject cube = Obj("Cube");
+        cube.AddComponent<Renderer>().material = new Material();
+        cube.renderer.material.SetTexture("_MainTex", texture);
+        cube.SetActive(true);
+        ShareButtonScript share = Build<ShareButtonScript>(s => s.cube = cube);
+        string file = Application.persistentDataPath + "/Screenshot.png";
+        System.IO.File.Delete(file);
+        Engine.Frame();
+        BigGustave.Png png = BigGustave.Png.Open(file);
+        Assert.Equal(2, png.Width);
+        Assert.Equal(255, png.GetPixel(1, 1).R);
+        Assert.Equal(0, png.GetPixel(1, 1).G);
+
+        share.shareGame();
+        var calls = AndroidJavaObject.Calls;
+        AndroidJavaObject intent = (AndroidJavaObject)calls.Single(c => c.method == "startActivity").args[0];
+        string[] intentCalls = calls.Where(c => c.target == intent).Select(c => c.method + " " + c.args[0]).ToArray();
+        Assert.Equal(new[] { "setAction android.content.Intent.ACTION_SEND", "setPackage com.whatsapp", "setType image/*",
+            "putExtra android.content.Intent.EXTRA_SUBJECT", "putExtra android.content.Intent.EXTRA_TEXT", "putExtra android.content.Intent.EXTRA_STREAM" }, intentCalls);
+        Assert.Equal(file, calls.Single(c => c.method == "parse").args[0]);
+        Assert.All(calls.Where(c => c.method == "putExtra"), c => Assert.NotNull(c.args[1]));
+
+        share.showMoreGames();
+        Assert.StartsWith("https://play.google.com/store/search?q=", Engine.OpenedUrls.Single());
+    }
+
+    [Fact]
+    public void AdSample_ButtonsLoadOrCacheTheAdsAndTheCacheCallbackShowsTheLastOne()
+    {
+        Build<AndroidVMAXUnitySampleApp>();
+        Engine.Frame();
+        Engine.Click("cacheAd(Banner)");
+        Engine.Frame();
+        Assert.True(Printed("VservPlugin BANNER_ZONE_ID: showAd"));
+        Engine.Click("cacheAd(Interstitial)");
+        Engine.Frame();
+        Assert.True(Printed("VservPlugin INTERSTITIAL_ZONE_ID: showAd"));
+        Engine.Click("loadAd(Interstitial)");
+        Engine.Click("loadAd(banner) ");
+        Engine.Frame();
+        Assert.True(Printed("VservPlugin INTERSTITIAL_ZONE_ID: loadAd") && Printed("VservPlugin BANNER_ZONE_ID: loadAd"));
+        Assert.Equal(2, Count("adViewDidLoadAd Loaded Successfully"));
+
+        Engine.Broadcast("OnApplicationPause", true);
+        Engine.Broadcast("OnApplicationPause", false);
+        foreach (string zone in new[] { "BANNER_ZONE_ID", "INTERSTITIAL_ZONE_ID" })
+            Assert.True(Printed("VservPlugin " + zone + ": pauseRefresh") && Printed("VservPlugin " + zone + ": resumeRefresh"));
+        Go(LevelScript.MENULEVEL);
+        Assert.NotNull(GameObject.Find("AndroidVMAXUnitySampleApp"));
+        Press(KeyCode.Escape);
+        Assert.Equal(1, Engine.Quits);
+    }
 }
