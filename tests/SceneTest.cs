@@ -37,7 +37,7 @@ public abstract class SceneTest : IDisposable
     }
 
     /// <summary>A new root object with the script, its fields filled before it wakes.</summary>
-    protected static T Build<T>(Action<T> fill = null, string name = null, string tag = null) where T : MonoBehaviour, new()
+    protected static T Build<T>(Action<T> fill = null, string name = null, string tag = null) where T : Component, new()
     {
         T script = Obj(name ?? typeof(T).Name, null, tag).AddComponent<T>();
         if (fill != null) fill(script);
