@@ -160,4 +160,146 @@ public class FightTests : SceneTest
         Screen.width = 700;
         Assert.Equal(120, Build<GUITexture>().gameObject.AddComponent<AdjustinPosOnScreen>().guiTexture.pixelInset.width);
     }
+
+    [Fact]
+    public void Movement_FollowsTheStickFromTheCameraFacesTheWayAndSlowsInTheAir()
+    {
+        Player();
+        GameObject.FindGameObjectWithTag("MainCamera").transform.rotation = Quaternion.Euler(0, 90, 0);
+        Engine.Frame();
+        stick.position = new Vector2(0, 0.8f);
+        Engine.Run(1f);
+        Assert.Equal(4f, player.transform.position.x, 1);
+        Assert.Equal(0f, player.transform.position.y, 3);
+        Assert.True(playerAnim.GetBool("Walk"));
+        Assert.Equal(1f, player.transform.forward.x, 2);
+
+        stick.position = new Vector2(-1, 0);
+        Engine.Run(1f);
+        Assert.Equal(5f, player.transform.position.z, 1);
+        Assert.Equal(1f, player.transform.forward.z, 2);
+        stick.position = Vector2.zero;
+        Engine.Frame();
+        Assert.False(playerAnim.GetBool("Walk"));
+        Vector3 stopped = player.transform.position;
+        Engine.Run(0.5f);
+        Assert.Equal(stopped, player.transform.position);
+
+        player.GetComponent<CharacterController>().isGrounded = false;
+        stick.position = new Vector2(0, 1);
+        Engine.Run(1f);
+        Assert.Equal(2.5f, player.transform.position.x - stopped.x, 1);
+        Assert.True(player.transform.position.y < -1);
+    }
+
+    [Fact]
+    public void Movement_APickedUpWeaponIsTheOnlyOneShown()
+    {
+        Player();
+        Engine.Frame();
+        Touch(Part("bat", null, "BaseBallBat").GetComponent<Collider>());
+        Engine.Frame();
+        Assert.True(player.baseBallBat.activeSelf && player.weaponActivated);
+        Touch(Part("log", null, "Log").GetComponent<Collider>());
+        Engine.Frame();
+        Assert.True(player.logWeapon.activeSelf);
+        Assert.False(player.baseBallBat.activeSelf || player.sword.activeSelf);
+        Touch(Part("sword", null, "Sword").GetComponent<Collider>());
+        Engine.Frame();
+        Assert.True(player.sword.activeSelf);
+        Assert.False(player.baseBallBat.activeSelf || player.logWeapon.activeSelf);
+    }
+
+    [Fact]
+    public void Attacks_SetTheirFlagsAndTriggersUnlessAnAttackPlaysAndTurnToANearTarget()
+    {
+        Player();
+        GameObject target = Obj("target");
+        target.transform.position = new Vector3(1.5f, 0, 0);
+        target.SetActive(true);
+        EnemyPosition.enemy = target.transform;
+        Engine.Frame();
+        buttons.frontKick = true;
+        Engine.Frame();
+        buttons.frontKick = false;
+        Assert.True(MoveMentScript.Kick && MoveMentScript.Attacking && playerAnim.GetBool("Kick"));
+        Assert.Equal(1f, player.transform.forward.x, 2);
+        Engine.Run(0.6f);
+        Assert.True(MoveMentScript.Attacking);
+        Engine.Run(0.1f);
+        Assert.False(MoveMentScript.Attacking);
+
+        target.transform.position = new Vector3(0, 0, -3);
+        playerAnim.currentState = "frontKick";
+        Engine.Run(2f);
+        buttons.punch1 = buttons.backKick = true;
+        Engine.Frame();
+        buttons.punch1 = buttons.backKick = false;
+        Assert.False(MoveMentScript.Punch || MoveMentScript.Punch2 || MoveMentScript.BackKick);
+        Assert.Equal(1f, player.transform.forward.x, 2);
+
+        playerAnim.currentState = "";
+        Engine.Run(2f);
+        buttons.punch1 = buttons.backKick = true;
+        Engine.Frame();
+        buttons.punch1 = buttons.backKick = false;
+        Assert.True(MoveMentScript.Punch || MoveMentScript.Punch2);
+        Assert.True(MoveMentScript.BackKick && playerAnim.GetBool("BackKick"));
+
+        player.weaponActivated = true;
+        Engine.Run(2f);
+        buttons.punch1 = true;
+        Engine.Frame();
+        Assert.True(MoveMentScript.WeaponAttack && playerAnim.GetBool("Weapon"));
+    }
+
+    [Fact]
+    public void PlayerHit_TakesTheAttackersPowerOnceAndReactsAfterItsOwnAttack()
+    {
+        Player();
+        EnemyMovement enemy = Enemy(new Vector3(0, 0, 20));
+        Engine.Frame();
+        GameObject hand = Part("hand", enemy.gameObject, "Enemy");
+        enemy.Attacked = true;
+        MoveMentScript.Attacking = true;
+        Touch(hand.GetComponent<Collider>());
+        Touch(hand.GetComponent<Collider>());
+        Assert.Equal(28f, Health.healthValue);
+        Assert.True(Source("playerHit").isPlaying);
+        Engine.Frame();
+        Assert.False(playerAnim.GetBool("GetPunched"));
+        MoveMentScript.Attacking = false;
+        Engine.Frame();
+        Assert.True(playerAnim.GetBool("GetPunched"));
+
+        GameObject boss = Obj("BossRagdoll");
+        BossMovement bossMovement = boss.AddComponent<BossMovement>();
+        bossMovement.Attacked = true;
+        bossMovement.attackPower = BossAttackPower.PUNCH_VALUE;
+        Touch(Part("fist", boss, "Enemy").GetComponent<Collider>());
+        Assert.Equal(24f, Health.healthValue);
+        Assert.False(bossMovement.Attacked);
+    }
+
+    [Fact]
+    public void Pickups_ArmOrHealThePlayerAndDisappear()
+    {
+        Player();
+        Engine.Frame();
+        Health.subtractHealth(20);
+        GameObject[] boxes = { Part("box1", null, "HealthBox"), Part("box2", null, "HealthBox") };
+        foreach (GameObject box in boxes) box.SetActive(true);
+        Touch(boxes[0].GetComponent<Collider>());
+        Assert.Equal(25f, Health.healthValue);
+        Touch(boxes[1].GetComponent<Collider>());
+        Assert.Equal(30f, Health.healthValue);
+        Assert.False(boxes[0].activeSelf || boxes[1].activeSelf);
+
+        GameObject bat = Part("bat", null, "BaseBallBat");
+        bat.SetActive(true);
+        Touch(bat.GetComponent<Collider>());
+        Assert.True(MoveMentScript.BAT_BOOL && CountingWeaponAttack.IncrementAttack);
+        Assert.False(bat.activeSelf);
+        Assert.True(Source("itemPickup").isPlaying);
+    }
 }
