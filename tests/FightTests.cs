@@ -100,6 +100,8 @@ public class FightTests : SceneTest
         return enemy;
     }
 
+    static void Hard(EnemyMovement e) { e.normal = false; e.hard = true; }
+
     static void Hit(EnemyMovement enemy, GameObject part) { enemy.animationObj.gameObject.SendMessage("OnTriggerEnter", part.GetComponent<Collider>()); }
 
     static Touch Finger(float x, float y, TouchPhase phase) { return new Touch { position = new Vector2(x, y), phase = phase }; }
@@ -301,5 +303,63 @@ public class FightTests : SceneTest
         Assert.True(MoveMentScript.BAT_BOOL && CountingWeaponAttack.IncrementAttack);
         Assert.False(bat.activeSelf);
         Assert.True(Source("itemPickup").isPlaying);
+    }
+
+    [Fact]
+    public void PlayerDeath_AtZeroHealthFacesTheKillerSlowsTimeAndEndsTheGame()
+    {
+        Go(LevelScript.LEVEL2);
+        Player();
+        HealthBar bar = Build<HealthBar>(b => b.gameObject.AddComponent<Image>());
+        EnemyMovement enemy = Enemy(new Vector3(-20, 0, 0));
+        Engine.Frame();
+        Assert.Equal(1f, bar.healthBar.fillAmount);
+        GameObject hand = Part("hand", enemy.gameObject, "Enemy");
+        enemy.Attacked = true;
+        Touch(hand.GetComponent<Collider>());
+        Engine.Frame();
+        Assert.Equal(28f / 30, bar.healthBar.fillAmount, 3);
+        Assert.False(PlayerDestroyScript.PLAYER_DEAD);
+
+        enemy.attackPower = 28;
+        enemy.Attacked = true;
+        Touch(hand.GetComponent<Collider>());
+        Engine.Frame();
+        Assert.Equal(0f, bar.healthBar.fillAmount);
+        Assert.True(PlayerDestroyScript.PLAYER_DEAD && playerAnim.GetBool("Dead"));
+        Assert.False(player.GetComponent<PlayerDestroyScript>().shadowProjector.activeSelf);
+        Assert.Equal(-1f, player.transform.forward.x, 2);
+        Assert.Equal(0.25f, Time.timeScale);
+        Assert.True(Source("playerLost").isPlaying);
+        Assert.Equal(LevelScript.LEVEL2, LoadingObjImages.SceneToLoad);
+        Engine.Run(4.9f);
+        Assert.Equal(LevelScript.LEVEL2, Application.loadedLevelName);
+        Engine.Run(0.2f);
+        Assert.Equal("gameOver", Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void WeaponWear_ASwordLastsFiveHitsAndAPickupRefillsIt()
+    {
+        Player();
+        EnemyMovement[] enemies = { Enemy(new Vector3(0, 0, 20), Hard), Enemy(new Vector3(0, 0, 25), Hard) };
+        Engine.Frame();
+        GameObject blade = player.sword.transform.GetChild(0).gameObject;
+        System.Action swing = () =>
+        {
+            MoveMentScript.Attacking = MoveMentScript.WeaponAttack = true;
+            Hit(enemies[0].animationObj.enemy_Dead ? enemies[1] : enemies[0], blade);
+            Engine.Frame();
+        };
+        Touch(Part("swordPickup", null, "Sword").GetComponent<Collider>());
+        Engine.Frame();
+        for (int i = 0; i < 4; i++) swing();
+        Assert.Equal(40 - 4 * PlayerPowerValues.SWORD_HIT_VALUE, enemies[0].GetComponent<HealthScript>().healthValue);
+        Touch(Part("swordPickup", null, "Sword").GetComponent<Collider>());
+        Engine.Frame();
+        for (int i = 0; i < 4; i++) swing();
+        Assert.True(player.sword.activeSelf && player.weaponActivated);
+        swing();
+        Assert.False(player.sword.activeSelf || player.weaponActivated);
     }
 }

@@ -31,7 +31,11 @@ public abstract class SceneTest : IDisposable
     {
         GameObject go = new GameObject(name);
         if (parent == null) go.SetActive(false);
-        else go.transform.parent = parent.transform;
+        else
+        {
+            go.transform.parent = parent.transform;
+            go.transform.localPosition = Vector3.zero;
+        }
         if (tag != null) go.tag = tag;
         return go;
     }
