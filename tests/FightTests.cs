@@ -362,4 +362,36 @@ public class FightTests : SceneTest
         swing();
         Assert.False(player.sword.activeSelf || player.weaponActivated);
     }
+
+    [Fact]
+    public void Spawning_ThePlayerEnteringSpawnsTheSpecialEnemyFirstAndNeverOnePrefabTwiceInARow()
+    {
+        Player();
+        GameObject[] prefabs = { Hidden("Thug"), Hidden("Boxer") };
+        Transform[] points = Enumerable.Range(0, 5).Select(i => Build<Transform>().transform).ToArray();
+        for (int i = 0; i < 5; i++) points[i].position = new Vector3(i, 0, 10);
+        EnemyInstantionScript spawner = Build<EnemyInstantionScript>(s =>
+        {
+            s.enemyPrefab = prefabs;
+            s.randomEnemyLast = 2;
+            s.splEnemyPrefab = new[] { Hidden("Special") };
+            s.SplEnemySpot = true;
+            s.instantionPos = points;
+            s.noOfEnemies = 5;
+        });
+        Engine.Run(0.5f);
+        Assert.Null(GameObject.Find("Special(Clone)"));
+        spawner.gameObject.SendMessage("OnTriggerEnter", player.GetComponent<Collider>());
+        spawner.gameObject.SendMessage("OnTriggerEnter", player.GetComponent<Collider>());
+        Engine.Run(1f);
+        GameObject[] spawned = Engine.Objects.Where(o => o.name.EndsWith("(Clone)")).ToArray();
+        Assert.Equal(5, spawned.Length);
+        Assert.Equal("Special(Clone)", spawned[0].name);
+        Assert.Equal(new Vector3(0, 0, 10), spawned[0].transform.position);
+        for (int i = 1; i < 5; i++)
+        {
+            Assert.Equal(points[i].position, spawned[i].transform.position);
+            Assert.NotEqual(spawned[i - 1].name, spawned[i].name);
+        }
+    }
 }
