@@ -394,4 +394,177 @@ public class FightTests : SceneTest
             Assert.NotEqual(spawned[i - 1].name, spawned[i].name);
         }
     }
+
+    [Fact]
+    public void EnemyAI_TakesAFreeSideWalksToThePlayerAttacksAndGivesTheSideBack()
+    {
+        Player();
+        EnemyMovement[] enemies = new[] { new Vector3(5, 0, 0), new Vector3(0, 0, 8), new Vector3(-8, 0, 0), new Vector3(0, 0, -8), new Vector3(12, 0, 0) }
+            .Select(at => Enemy(at)).ToArray();
+        Engine.Frame();
+        Assert.True(enemies[0].right_BOOL && enemies[1].left_BOOL && enemies[2].up_BOOL && enemies[3].down_BOOL);
+        Assert.True(enemies[4].targetNotAssigned);
+        Assert.False(EnemyPosAllocation.RIGHT_BOOL || EnemyPosAllocation.LEFT_BOOL || EnemyPosAllocation.UP_BOOL || EnemyPosAllocation.DOWN_BOOL);
+
+        enemies[0].anim.currentState = enemies[4].anim.currentState = "walk";
+        Engine.Frame();
+        Assert.True(enemies[0].anim.GetBool("Walk"));
+        Assert.False(enemies[4].anim.GetBool("Walk"));
+        Engine.Run(1f);
+        Assert.True(Vector3.Distance(enemies[0].transform.position, player.transform.position) <= 1);
+        Assert.Equal(new Vector3(12, 0, 0), enemies[4].transform.position);
+        Assert.False(enemies[0].anim.GetBool("Walk"));
+        Assert.Equal(-1f, enemies[0].transform.forward.x, 2);
+
+        Assert.InRange(enemies[0].attackTimeLimit, 3f, 4f);
+        enemies[0].anim.currentState = "readyFight";
+        Engine.Run(4f);
+        Assert.True(enemies[0].Attacked && enemies[0].anim.GetBool("Puunch"));
+
+        enemies[0].transform.position = new Vector3(0, 0, -40);
+        Engine.Frame();
+        Assert.False(enemies[0].right_BOOL);
+        Engine.Frame();
+        Assert.True(enemies[4].right_BOOL);
+    }
+
+    [Fact]
+    public void EnemyAI_HealthPowerAndPaceFollowDifficultyAndWeaponAndTheFinalLevelCountsTheDead()
+    {
+        Go(LevelScript.LEVEL5);
+        Player();
+        Build<FinalLevelEnemyCount>(f => f.totalNoOfEnemies = 2);
+        EnemyMovement easy = Enemy(new Vector3(0, 0, 20), e => { e.normal = e.punch = false; e.easy = e.swordWeapon = true; });
+        EnemyMovement hard = Enemy(new Vector3(0, 0, 30), e => { Hard(e); e.punch = false; e.baseBallWeapon = true; });
+        Engine.Frame();
+        Assert.Equal(20, easy.GetComponent<HealthScript>().healthValue);
+        Assert.Equal(EnemyAttackPower.SWORD_HIT_VALUE, easy.attackPower);
+        Assert.InRange(easy.attackTimeLimit, 4f, 5f);
+        Assert.Equal(40, hard.GetComponent<HealthScript>().healthValue);
+        Assert.Equal(EnemyAttackPower.BAT_HIT_VALUE, hard.attackPower);
+        Assert.InRange(hard.attackTimeLimit, 2f, 3f);
+
+        Object.Destroy(easy.gameObject);
+        Engine.Run(0.1f);
+        Assert.False(FinalLevelEnemyCount.KilledAllEnemies);
+        Object.Destroy(hard.gameObject);
+        Engine.Run(0.1f);
+        Assert.True(FinalLevelEnemyCount.KilledAllEnemies);
+    }
+
+    [Fact]
+    public void EnemyHits_EachBlowReactsBleedsAndHurtsOnceAndTheDeadAreRemoved()
+    {
+        Player();
+        EnemyMovement enemy = Enemy(new Vector3(0, 0, 20));
+        Engine.Frame();
+        HealthScript health = enemy.GetComponent<HealthScript>();
+        GameObject leg = Part("leg", player.gameObject, "LegCollider"), hand = Part("hand", player.gameObject, "handCollider");
+        GameObject backLeg = Part("backLeg", player.gameObject, "backLegCollider"), blade = player.sword.transform.GetChild(0).gameObject;
+        MoveMentScript.Kick = true;
+        Hit(enemy, leg);
+        Assert.Equal(30, health.healthValue);
+
+        MoveMentScript.Attacking = true;
+        Hit(enemy, leg);
+        Hit(enemy, leg);
+        Assert.Equal(30 - PlayerPowerValues.KICK_VALUE, health.healthValue);
+        Assert.True(enemy.anim.GetBool("kickEffect") && enemy.animationObj.GotHit);
+        Assert.Equal(2, Engine.Objects.Count(o => o.name == "blood(Clone)" && o.activeSelf));
+        MoveMentScript.Punch = true;
+        Hit(enemy, hand);
+        MoveMentScript.BackKick = true;
+        Hit(enemy, backLeg);
+        Assert.Equal(16, health.healthValue);
+        Assert.True(enemy.anim.GetBool("backKick"));
+        MoveMentScript.WeaponAttack = true;
+        Hit(enemy, blade);
+        Assert.Equal(16 - PlayerPowerValues.SWORD_HIT_VALUE, health.healthValue);
+        Assert.Equal(4, blade.GetComponent<CountingWeaponAttack>().Attack_Count);
+        Assert.True(Source("swordHit").isPlaying);
+
+        MoveMentScript.Kick = true;
+        Hit(enemy, leg);
+        MoveMentScript.Punch = true;
+        Hit(enemy, hand);
+        Assert.False(enemy.animationObj.enemy_Dead);
+        Hit(enemy, leg);
+        Assert.True(enemy.animationObj.enemy_Dead);
+        Assert.False(enemy.GetComponent<CharacterController>().enabled || enemy.animationObj.GetComponent<Collider>().enabled);
+        Assert.False(enemy.animationObj.GetComponent<Rigidbody>().detectCollisions);
+        Assert.True(EnemiesLeftScript.EnemyDead && EnemyPosAllocation.RIGHT_BOOL);
+        Engine.Run(2.4f);
+        Assert.False(enemy == null);
+        Engine.Run(0.2f);
+        Assert.True(enemy == null);
+    }
+
+    [Fact]
+    public void EnemiesLeft_CountsDownOncePerDeadEnemyAndNeverBelowZero()
+    {
+        EnemiesLeftScript counter = Build<EnemiesLeftScript>(e => { e.enemyNoText = e.gameObject.AddComponent<GUIText>(); e.enemies = 1; });
+        Engine.Frame();
+        Assert.Equal("1", counter.enemyNoText.text);
+        EnemiesLeftScript.EnemyDead = true;
+        Engine.Run(0.1f);
+        Assert.Equal("0", counter.enemyNoText.text);
+        EnemiesLeftScript.EnemyDead = true;
+        Engine.Frame();
+        Assert.Equal("0", counter.enemyNoText.text);
+        Assert.False(EnemiesLeftScript.EnemyDead);
+    }
+
+    [Fact]
+    public void TargetChoice_UpToFourEnemiesHoldSlotsTheNearestIsTheTargetAndThePlayerFacesIt()
+    {
+        Player();
+        player.gameObject.AddComponent<LookAtEnemy>();
+        EnemyPosition slots = Obj("EnemyTrigger", player.gameObject).AddComponent<EnemyPosition>();
+        Engine.Frame();
+        GameObject[] enemies = new[] { 8f, 1.2f, 5f, 6f, 0.5f }.Select(x =>
+        {
+            GameObject root = Obj("enemy", null, "Enemy");
+            root.AddComponent<EnemyIdentifier>();
+            root.transform.position = new Vector3(x, 0, 0);
+            Part("body", root, "Enemy");
+            root.SetActive(true);
+            return root;
+        }).ToArray();
+        foreach (GameObject e in enemies) slots.gameObject.SendMessage("OnTriggerEnter", e.transform.GetChild(0).GetComponent<Collider>());
+        Engine.Frame();
+        Assert.Equal(new[] { 0, 1, 2, 3, 100 }, enemies.Select(e => e.GetComponent<EnemyIdentifier>().value));
+        Assert.Same(enemies[1].transform, EnemyPosition.enemy);
+        Assert.Equal(1f, player.transform.forward.x, 2);
+
+        slots.gameObject.SendMessage("OnTriggerExit", enemies[1].transform.GetChild(0).GetComponent<Collider>());
+        Object.Destroy(enemies[1]);
+        Engine.Frame();
+        Engine.Frame();
+        Assert.Same(enemies[2].transform, EnemyPosition.enemy);
+        slots.gameObject.SendMessage("OnTriggerEnter", enemies[4].transform.GetChild(0).GetComponent<Collider>());
+        Assert.Equal(1, enemies[4].GetComponent<EnemyIdentifier>().value);
+        player.transform.rotation = Quaternion.Euler(0, 90, 0);
+        EnemyPosition.enemy.position = new Vector3(0, 0, -5);
+        Engine.Frame();
+        Assert.Equal(1f, player.transform.forward.x, 2);
+    }
+
+    [Fact]
+    public void SlowMotion_AKillOrADeathPlaysItsSoundAndRunsTimeAtAQuarterForOneSecond()
+    {
+        Sound();
+        SlowMotionScript slow = Build<SlowMotionScript>();
+        slow.slowTime();
+        Assert.Equal(0.25f, Time.timeScale);
+        Assert.True(Source("playerWon").isPlaying);
+        Engine.Run(3.9f);
+        slow.playerSlowTime();
+        Assert.True(Source("playerLost").isPlaying);
+        Assert.Equal(0.25f, Time.timeScale);
+        Engine.Run(0.2f);
+        Assert.Equal(1f, Time.timeScale);
+        slow.playerSlowTime();
+        Engine.Run(4.1f);
+        Assert.Equal(1f, Time.timeScale);
+    }
 }
