@@ -567,4 +567,111 @@ public class FightTests : SceneTest
         Engine.Run(4.1f);
         Assert.Equal(1f, Time.timeScale);
     }
+
+    /// <summary>The boss as its scene places it: the "BigBoss" model, the bat and hammer it can
+    /// hold and the two pickups it can go for.</summary>
+    static BossMovement Boss(Vector3 at)
+    {
+        GameObject root = Obj("BossRagdoll", null, "Enemy");
+        root.transform.position = at;
+        BossMovement boss = root.AddComponent<BossMovement>();
+        root.AddComponent<NavMeshAgent>();
+        root.AddComponent<HealthScript>();
+        GameObject model = Part("BigBoss", root, "Enemy");
+        boss.anim = model.AddComponent<Animator>();
+        model.AddComponent<Rigidbody>();
+        model.AddComponent<MakeColliderTrigger>().colliders = new[] { model.GetComponent<Collider>() };
+        BossAnimation hits = model.AddComponent<BossAnimation>();
+        hits.shadowProjector = Obj("shadow", root);
+        hits.bloodParticle = Hidden("blood");
+        hits.particlePos = hits.particleDownPos = model.transform;
+        root.AddComponent<BossLookingPlayer>().enemyAnimator = boss.anim;
+        boss.baseBallBat = Hidden("bat", root);
+        boss.hammerWeapon = Hidden("hammer", root);
+        boss.baseBallBatPickup = Hidden("batPickup");
+        boss.hammerWeaponPickup = Hidden("hammerPickup");
+        boss.punch = true;
+        root.SetActive(true);
+        return boss;
+    }
+
+    [Fact]
+    public void Boss_WalksInOnceTheLevelIsClearAttacksAndGoesForTheBatThenTheHammer()
+    {
+        Go(LevelScript.LEVEL5);
+        Player();
+        Build<FinalLevelEnemyCount>(f => f.totalNoOfEnemies = 1);
+        BossMovement boss = Boss(new Vector3(6, 0, 0));
+        HealthScript health = boss.GetComponent<HealthScript>();
+        boss.anim.currentState = "Walk";
+        Engine.Run(0.5f);
+        Assert.Equal(new Vector3(6, 0, 0), boss.transform.position);
+        FinalLevelEnemyCount.decreasEnemycount();
+        Engine.Run(2f);
+        Assert.InRange(Vector3.Distance(boss.transform.position, player.transform.position), 0.5f, 1f);
+        Assert.Equal(-1f, boss.transform.forward.x, 2);
+        boss.anim.currentState = "Breath";
+        Engine.Run(1.1f);
+        Assert.True(boss.Attacked && boss.anim.GetBool("Puunch"));
+        Assert.Equal(BossAttackPower.PUNCH_VALUE, boss.attackPower);
+
+        boss.baseBallBatPickup.transform.position = new Vector3(0, 0, 6);
+        boss.hammerWeaponPickup.transform.position = new Vector3(6, 0, 6);
+        health.subtractHealth(60);
+        boss.anim.currentState = "Walk";
+        Engine.Frame();
+        Assert.True(boss.baseBallBatPickup.activeSelf);
+        Engine.Run(3f);
+        Assert.True(boss.baseBallBat.activeSelf);
+        Assert.False(boss.baseBallBatPickup.activeSelf);
+        Assert.Equal(70, health.healthValue);
+        Assert.Equal(BossAttackPower.BAT_HIT_VALUE, boss.attackPower);
+        Assert.Same(player.transform, boss.target);
+
+        health.subtractHealth(30);
+        Engine.Frame();
+        Assert.Same(boss.hammerWeaponPickup.transform, boss.target);
+        Engine.Run(3f);
+        Assert.True(boss.hammerWeapon.activeSelf);
+        Assert.False(boss.baseBallBat.activeSelf || boss.hammerWeaponPickup.activeSelf);
+        Assert.Equal(70, health.healthValue);
+        Assert.Equal(BossAttackPower.HAMMER_HIT_VALUE, boss.attackPower);
+    }
+
+    [Fact]
+    public void BossHits_BlowsHurtAndTheBarFollowsUntilTheBossDiesAndTheGameEnds()
+    {
+        Go(LevelScript.LEVEL5);
+        Player();
+        BossMovement boss = Boss(new Vector3(0, 0, 15));
+        Image bar = Obj("HealthBar", boss.gameObject).AddComponent<Image>();
+        bar.gameObject.AddComponent<BossHealthBarScript>();
+        Engine.Frame();
+        Engine.Frame();
+        Assert.Equal(1f, bar.fillAmount);
+        GameObject model = boss.transform.GetChild(0).gameObject;
+        System.Action<string> blow = tag => model.SendMessage("OnTriggerEnter", Part(tag, player.gameObject, tag).GetComponent<Collider>());
+        MoveMentScript.Kick = true;
+        blow("LegCollider");
+        blow("LegCollider");
+        MoveMentScript.Punch = true;
+        blow("handCollider");
+        MoveMentScript.BackKick = true;
+        blow("backLegCollider");
+        Engine.Frame();
+        Assert.Equal(86, boss.GetComponent<HealthScript>().healthValue);
+        Assert.Equal(0.86f, bar.fillAmount, 3);
+        Assert.True(boss.anim.GetBool("GotHit") && Source("enemyHit").isPlaying);
+
+        boss.GetComponent<HealthScript>().healthValue = 3;
+        MoveMentScript.Kick = true;
+        blow("LegCollider");
+        Assert.True(model.GetComponent<BossAnimation>().enemy_Dead && FinalImages.ENEMY_DEAD && EnemiesLeftScript.EnemyDead);
+        Assert.False(boss.GetComponent<CharacterController>().enabled || model.GetComponent<Collider>().enabled);
+        Assert.Equal(0.25f, Time.timeScale);
+        Engine.Run(5.4f);
+        Assert.Equal(LevelScript.LEVEL5, Application.loadedLevelName);
+        Engine.Run(0.2f);
+        Assert.Equal("gameOver", Application.loadedLevelName);
+    }
 }
