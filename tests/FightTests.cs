@@ -4,21 +4,22 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class FightTests : SceneTest
+/// <summary>Builders of the fight scenes: the player, enemies and the boss.</summary>
+public abstract class FightScene : SceneTest
 {
-    MoveMentScript player;
-    Animator playerAnim;
-    InGameButtonFunctionality buttons;
-    Joystick stick;
+    protected MoveMentScript player;
+    protected Animator playerAnim;
+    protected InGameButtonFunctionality buttons;
+    protected Joystick stick;
 
-    static GameObject Part(string name, GameObject parent, string tag)
+    protected static GameObject Part(string name, GameObject parent, string tag)
     {
         GameObject part = Obj(name, parent, tag);
         part.AddComponent<Collider>();
         return part;
     }
 
-    static GameObject Hidden(string name, GameObject parent = null, string tag = null)
+    protected static GameObject Hidden(string name, GameObject parent = null, string tag = null)
     {
         GameObject go = parent == null ? Obj(name, null, tag) : Obj(name, parent, tag);
         go.SetActive(false);
@@ -28,7 +29,7 @@ public class FightTests : SceneTest
 
     /// <summary>A fight scene: sound, slow motion, the enemies' sides, the main camera, the
     /// joystick, the attack buttons and the player with its model and weapons.</summary>
-    void Player(Vector3 at = default(Vector3))
+    protected void Player(Vector3 at = default(Vector3))
     {
         Sound();
         Build<SlowMotionScript>();
@@ -70,13 +71,13 @@ public class FightTests : SceneTest
         root.SetActive(true);
     }
 
-    PlayerHealthScript Health { get { return player.GetComponent<PlayerHealthScript>(); } }
+    protected PlayerHealthScript Health { get { return player.GetComponent<PlayerHealthScript>(); } }
 
-    void Touch(Collider other) { player.transform.GetChild(0).gameObject.SendMessage("OnTriggerEnter", other); }
+    protected void Touch(Collider other) { player.transform.GetChild(0).gameObject.SendMessage("OnTriggerEnter", other); }
 
     /// <summary>An enemy as its prefab is made: the root with its AI and health, the "vill" model
     /// with its animator, reactions and colliders.</summary>
-    static EnemyMovement Enemy(Vector3 at, System.Action<EnemyMovement> kind = null, string name = "Enemy")
+    protected static EnemyMovement Enemy(Vector3 at, System.Action<EnemyMovement> kind = null, string name = "Enemy")
     {
         GameObject root = Obj(name, null, "Enemy");
         root.transform.position = at;
@@ -100,10 +101,40 @@ public class FightTests : SceneTest
         return enemy;
     }
 
-    static void Hard(EnemyMovement e) { e.normal = false; e.hard = true; }
+    protected static void Hard(EnemyMovement e) { e.normal = false; e.hard = true; }
 
-    static void Hit(EnemyMovement enemy, GameObject part) { enemy.animationObj.gameObject.SendMessage("OnTriggerEnter", part.GetComponent<Collider>()); }
+    protected static void Hit(EnemyMovement enemy, GameObject part) { enemy.animationObj.gameObject.SendMessage("OnTriggerEnter", part.GetComponent<Collider>()); }
 
+    /// <summary>The boss as its scene places it: the "BigBoss" model, the bat and hammer it can
+    /// hold and the two pickups it can go for.</summary>
+    protected static BossMovement Boss(Vector3 at)
+    {
+        GameObject root = Obj("BossRagdoll", null, "Enemy");
+        root.transform.position = at;
+        BossMovement boss = root.AddComponent<BossMovement>();
+        root.AddComponent<NavMeshAgent>();
+        root.AddComponent<HealthScript>();
+        GameObject model = Part("BigBoss", root, "Enemy");
+        boss.anim = model.AddComponent<Animator>();
+        model.AddComponent<Rigidbody>();
+        model.AddComponent<MakeColliderTrigger>().colliders = new[] { model.GetComponent<Collider>() };
+        BossAnimation hits = model.AddComponent<BossAnimation>();
+        hits.shadowProjector = Obj("shadow", root);
+        hits.bloodParticle = Hidden("blood");
+        hits.particlePos = hits.particleDownPos = model.transform;
+        root.AddComponent<BossLookingPlayer>().enemyAnimator = boss.anim;
+        boss.baseBallBat = Hidden("bat", root);
+        boss.hammerWeapon = Hidden("hammer", root);
+        boss.baseBallBatPickup = Hidden("batPickup");
+        boss.hammerWeaponPickup = Hidden("hammerPickup");
+        boss.punch = true;
+        root.SetActive(true);
+        return boss;
+    }
+}
+
+public class FightTests : FightScene
+{
     static Touch Finger(float x, float y, TouchPhase phase) { return new Touch { position = new Vector2(x, y), phase = phase }; }
 
     [Fact]
@@ -566,33 +597,6 @@ public class FightTests : SceneTest
         slow.playerSlowTime();
         Engine.Run(4.1f);
         Assert.Equal(1f, Time.timeScale);
-    }
-
-    /// <summary>The boss as its scene places it: the "BigBoss" model, the bat and hammer it can
-    /// hold and the two pickups it can go for.</summary>
-    static BossMovement Boss(Vector3 at)
-    {
-        GameObject root = Obj("BossRagdoll", null, "Enemy");
-        root.transform.position = at;
-        BossMovement boss = root.AddComponent<BossMovement>();
-        root.AddComponent<NavMeshAgent>();
-        root.AddComponent<HealthScript>();
-        GameObject model = Part("BigBoss", root, "Enemy");
-        boss.anim = model.AddComponent<Animator>();
-        model.AddComponent<Rigidbody>();
-        model.AddComponent<MakeColliderTrigger>().colliders = new[] { model.GetComponent<Collider>() };
-        BossAnimation hits = model.AddComponent<BossAnimation>();
-        hits.shadowProjector = Obj("shadow", root);
-        hits.bloodParticle = Hidden("blood");
-        hits.particlePos = hits.particleDownPos = model.transform;
-        root.AddComponent<BossLookingPlayer>().enemyAnimator = boss.anim;
-        boss.baseBallBat = Hidden("bat", root);
-        boss.hammerWeapon = Hidden("hammer", root);
-        boss.baseBallBatPickup = Hidden("batPickup");
-        boss.hammerWeaponPickup = Hidden("hammerPickup");
-        boss.punch = true;
-        root.SetActive(true);
-        return boss;
     }
 
     [Fact]
