@@ -1,6 +1,6 @@
 /*
- * Holds a zero vector and a method that writes it, together with zero angular velocity, to the
- * attached rigidbody.
+ * Each physics step writes a zero vector, together with zero angular velocity, to the attached
+ * rigidbody, keeping it still.
  */
 using UnityEngine;
 
@@ -13,7 +13,7 @@ public class LimitingVelocity : MonoBehaviour {
 		velocityVec = Vector3.zero;
 	}
 
-	void FIxedUpdate()
+	void FixedUpdate()
 	{
 		rigidbody.velocity = velocityVec;
 		rigidbody.angularVelocity = Vector3.zero;

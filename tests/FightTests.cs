@@ -399,8 +399,7 @@ public class FightTests : FightScene
     {
         Player();
         GameObject[] prefabs = { Hidden("Thug"), Hidden("Boxer") };
-        Transform[] points = Enumerable.Range(0, 5).Select(i => Build<Transform>().transform).ToArray();
-        for (int i = 0; i < 5; i++) points[i].position = new Vector3(i, 0, 10);
+        Transform[] points = Enumerable.Range(0, 5).Select(i => Placed("spawn", new Vector3(i, 0, 10)).transform).ToArray();
         EnemyInstantionScript spawner = Build<EnemyInstantionScript>(s =>
         {
             s.enemyPrefab = prefabs;

@@ -40,6 +40,15 @@ public abstract class SceneTest : IDisposable
         return go;
     }
 
+    /// <summary>A new active root object at the given place.</summary>
+    protected static GameObject Placed(string name, Vector3 at)
+    {
+        GameObject go = Obj(name);
+        go.transform.position = at;
+        go.SetActive(true);
+        return go;
+    }
+
     /// <summary>A new root object with the script, its fields filled before it wakes.</summary>
     protected static T Build<T>(Action<T> fill = null, string name = null, string tag = null) where T : Component, new()
     {
