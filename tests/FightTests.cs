@@ -230,17 +230,15 @@ public class FightTests : FightScene
     {
         Player();
         Engine.Frame();
-        Touch(Part("bat", null, "BaseBallBat").GetComponent<Collider>());
-        Engine.Frame();
-        Assert.True(player.baseBallBat.activeSelf && player.weaponActivated);
-        Touch(Part("log", null, "Log").GetComponent<Collider>());
-        Engine.Frame();
-        Assert.True(player.logWeapon.activeSelf);
-        Assert.False(player.baseBallBat.activeSelf || player.sword.activeSelf);
-        Touch(Part("sword", null, "Sword").GetComponent<Collider>());
-        Engine.Frame();
-        Assert.True(player.sword.activeSelf);
-        Assert.False(player.baseBallBat.activeSelf || player.logWeapon.activeSelf);
+        GameObject[] weapons = { player.sword, player.baseBallBat, player.logWeapon };
+        string[] pickups = { "Sword", "BaseBallBat", "Log", "Sword" };
+        for (int i = 0; i < 4; i++)
+        {
+            Touch(Part("pickup", null, pickups[i]).GetComponent<Collider>());
+            Engine.Frame();
+            Assert.Equal(weapons.Select((w, n) => n == i % 3), weapons.Select(w => w.activeSelf));
+            Assert.True(player.weaponActivated);
+        }
     }
 
     [Fact]

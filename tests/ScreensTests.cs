@@ -123,7 +123,9 @@ public class ScreensTests : SceneTest
     public void StoryBoard_SlidesStageByStageThenOpensLevelOnesObjective()
     {
         StoryBoardMovement board = Build<StoryBoardMovement>(b => b.xLimit = new[] { -0.4f, -2f });
-        Engine.Run(0.9f);
+        Engine.Run(0.5f);
+        Assert.Equal(-0.25f, board.transform.position.x, 2);
+        Engine.Run(0.4f);
         Assert.Equal(-0.4f, board.transform.position.x, 1);
         Engine.Run(3.5f);
         Assert.Equal(-2f, board.transform.position.x, 1);
