@@ -565,12 +565,12 @@ public class FightTests : FightScene
         Assert.Equal(1f, player.transform.forward.x, 2);
 
         slots.gameObject.SendMessage("OnTriggerExit", enemies[1].transform.GetChild(0).GetComponent<Collider>());
+        slots.gameObject.SendMessage("OnTriggerEnter", enemies[4].transform.GetChild(0).GetComponent<Collider>());
+        Assert.Equal(new[] { 100, 1 }, new[] { enemies[1], enemies[4] }.Select(e => e.GetComponent<EnemyIdentifier>().value));
         Object.Destroy(enemies[1]);
         Engine.Frame();
         Engine.Frame();
-        Assert.Same(enemies[2].transform, EnemyPosition.enemy);
-        slots.gameObject.SendMessage("OnTriggerEnter", enemies[4].transform.GetChild(0).GetComponent<Collider>());
-        Assert.Equal(1, enemies[4].GetComponent<EnemyIdentifier>().value);
+        Assert.Same(enemies[4].transform, EnemyPosition.enemy);
         player.transform.rotation = Quaternion.Euler(0, 90, 0);
         EnemyPosition.enemy.position = new Vector3(0, 0, -5);
         Engine.Frame();
