@@ -103,12 +103,13 @@ public class LevelTests : FightScene
         EnemyMovement[] enemies = { Enemy(new Vector3(0, 0, 20)), Enemy(new Vector3(0, 0, 25)) };
         Build<SpecialEnemyScript>();
         Engine.Frame();
-        Object.Destroy(enemies[0].gameObject);
-        Object.Destroy(enemies[1].gameObject);
-        Engine.Run(0.1f);
-        Assert.True(transition.KilledAllEnemies);
-        Assert.Equal(LevelScript.LEVEL4, Application.loadedLevelName);
         Object.Destroy(GameObject.Find("SpecialEnemyScript"));
+        Object.Destroy(enemies[0].gameObject);
+        Engine.Run(0.1f);
+        Assert.True(SceneTransition.MoveTOFinalLevel);
+        Assert.False(transition.KilledAllEnemies);
+        Assert.Equal(LevelScript.LEVEL4, Application.loadedLevelName);
+        Object.Destroy(enemies[1].gameObject);
         Engine.Run(0.1f);
         Assert.Equal("levelObjective", Application.loadedLevelName);
         Assert.Equal(LevelScript.LEVEL5, LoadingObjImages.SceneToLoad);
