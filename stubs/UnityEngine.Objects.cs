@@ -50,7 +50,6 @@ namespace UnityEngine
         bool active = true;
         public string tag = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
