@@ -75,6 +75,16 @@ public abstract class FightScene : SceneTest
 
     protected void Touch(Collider other) { player.transform.GetChild(0).gameObject.SendMessage("OnTriggerEnter", other); }
 
+    /// <summary>A character's model: its animator, body and the collider that its death turns off.</summary>
+    static GameObject Model(string name, GameObject root)
+    {
+        GameObject model = Part(name, root, "Enemy");
+        model.AddComponent<Animator>();
+        model.AddComponent<Rigidbody>();
+        model.AddComponent<MakeColliderTrigger>().colliders = new[] { model.GetComponent<Collider>() };
+        return model;
+    }
+
     /// <summary>An enemy as its prefab is made: the root with its AI and health, the "vill" model
     /// with its animator, reactions and colliders.</summary>
     protected static EnemyMovement Enemy(Vector3 at, System.Action<EnemyMovement> kind = null, string name = "Enemy")
@@ -85,10 +95,8 @@ public abstract class FightScene : SceneTest
         root.AddComponent<NavMeshAgent>();
         root.AddComponent<HealthScript>();
         root.AddComponent<EnemyIdentifier>();
-        GameObject vill = Part("vill", root, "Enemy");
-        enemy.anim = vill.AddComponent<Animator>();
-        vill.AddComponent<Rigidbody>();
-        vill.AddComponent<MakeColliderTrigger>().colliders = new[] { vill.GetComponent<Collider>() };
+        GameObject vill = Model("vill", root);
+        enemy.anim = vill.GetComponent<Animator>();
         EnemyAnimations reactions = vill.AddComponent<EnemyAnimations>();
         reactions.shadowProjector = Obj("shadow", root);
         reactions.bloodParticle = Hidden("blood");
@@ -114,10 +122,8 @@ public abstract class FightScene : SceneTest
         BossMovement boss = root.AddComponent<BossMovement>();
         root.AddComponent<NavMeshAgent>();
         root.AddComponent<HealthScript>();
-        GameObject model = Part("BigBoss", root, "Enemy");
-        boss.anim = model.AddComponent<Animator>();
-        model.AddComponent<Rigidbody>();
-        model.AddComponent<MakeColliderTrigger>().colliders = new[] { model.GetComponent<Collider>() };
+        GameObject model = Model("BigBoss", root);
+        boss.anim = model.GetComponent<Animator>();
         BossAnimation hits = model.AddComponent<BossAnimation>();
         hits.shadowProjector = Obj("shadow", root);
         hits.bloodParticle = Hidden("blood");
