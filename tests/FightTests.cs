@@ -19,11 +19,10 @@ public abstract class FightScene : SceneTest
         return part;
     }
 
-    protected static GameObject Hidden(string name, GameObject parent = null, string tag = null)
+    protected static GameObject Hidden(string name, GameObject parent = null)
     {
-        GameObject go = parent == null ? Obj(name, null, tag) : Obj(name, parent, tag);
+        GameObject go = Obj(name, parent);
         go.SetActive(false);
-        if (tag != null) go.AddComponent<Collider>();
         return go;
     }
 
@@ -87,9 +86,9 @@ public abstract class FightScene : SceneTest
 
     /// <summary>An enemy as its prefab is made: the root with its AI and health, the "vill" model
     /// with its animator, reactions and colliders.</summary>
-    protected static EnemyMovement Enemy(Vector3 at, System.Action<EnemyMovement> kind = null, string name = "Enemy")
+    protected static EnemyMovement Enemy(Vector3 at, System.Action<EnemyMovement> kind = null)
     {
-        GameObject root = Obj(name, null, "Enemy");
+        GameObject root = Obj("Enemy", null, "Enemy");
         root.transform.position = at;
         EnemyMovement enemy = root.AddComponent<EnemyMovement>();
         root.AddComponent<NavMeshAgent>();
