@@ -193,12 +193,10 @@ namespace UnityEngine
         public bool loop, playOnAwake;
         public float volume = 1;
         public bool isPlaying { get; private set; }
-        /// <summary>Not in the engine's API: whether Pause stopped the source.</summary>
-        public bool isPaused { get; private set; }
 
-        public void Play() { isPlaying = true; isPaused = false; }
-        public void Pause() { isPaused = isPlaying; isPlaying = false; }
-        public void Stop() { isPlaying = false; isPaused = false; }
+        public void Play() { isPlaying = true; }
+        public void Pause() { isPlaying = false; }
+        public void Stop() { isPlaying = false; }
     }
 
     public class Sprite : Object { }

@@ -188,7 +188,8 @@ namespace UnityEngine
         public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
     }
 
-    public enum Space { World, Self }
+    /// <summary>Only the object's own axes are served.</summary>
+    public enum Space { Self }
 
     public class Transform : Component
     {
@@ -256,14 +257,12 @@ namespace UnityEngine
 
         public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
 
-        public void Translate(Vector3 translation, Space relativeTo = Space.Self)
-        {
-            position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
-        }
+        /// <summary>Moves along the object's own axes.</summary>
+        public void Translate(Vector3 translation) { position += TransformDirection(translation); }
+        /// <summary>Turns about the object's own axes.</summary>
         public void Rotate(Vector3 eulerAngles, Space relativeTo = Space.Self)
         {
-            if (relativeTo == Space.Self) localRotation = localRotation * Quaternion.Euler(eulerAngles);
-            else rotation = Quaternion.Euler(eulerAngles) * rotation;
+            localRotation = localRotation * Quaternion.Euler(eulerAngles);
         }
         public void LookAt(Vector3 worldPosition, Vector3 worldUp)
         {

@@ -355,7 +355,7 @@ public class FightTests : FightScene
         Assert.Equal(28f / 30, bar.healthBar.fillAmount, 3);
         Assert.False(PlayerDestroyScript.PLAYER_DEAD);
 
-        enemy.attackPower = 28;
+        enemy.attackPower = 30;
         enemy.Attacked = true;
         Touch(hand.GetComponent<Collider>());
         Engine.Frame();
@@ -672,6 +672,8 @@ public class FightTests : FightScene
         boss.GetComponent<HealthScript>().healthValue = 3;
         MoveMentScript.Kick = true;
         blow("LegCollider");
+        Engine.Frame();
+        Assert.Equal(0f, bar.fillAmount);
         Assert.True(model.GetComponent<BossAnimation>().enemy_Dead && FinalImages.ENEMY_DEAD && EnemiesLeftScript.EnemyDead);
         Assert.False(boss.GetComponent<CharacterController>().enabled || model.GetComponent<Collider>().enabled);
         Assert.Equal(0.25f, Time.timeScale);

@@ -272,7 +272,7 @@ public class ScreensTests : SceneTest
 
         Press(KeyCode.Escape);
         Assert.Equal(0f, Time.timeScale);
-        Assert.True(PausingGame.GAME_PAUSED && canvas.activeSelf && music.isPaused);
+        Assert.True(PausingGame.GAME_PAUSED && canvas.activeSelf && !music.isPlaying);
         Press(KeyCode.Escape);
         Assert.Equal(1f, Time.timeScale);
         Assert.False(PausingGame.GAME_PAUSED || canvas.activeSelf);
@@ -356,8 +356,10 @@ public class ScreensTests : SceneTest
         first.playButtonPressed();
         Assert.False(Source("buttonClickClip").isPlaying);
 
+        Engine.SceneBuilder = level => Sound();
         Go(LevelScript.MENULEVEL);
         Engine.Frame();
+        Assert.Single(Engine.Objects, o => o.name == "SoundManager");
         Assert.False(first == null);
         Assert.True(Source("menuBgClip").isPlaying);
         Go(LevelScript.OBJECTIVELEVEL);
