@@ -170,7 +170,7 @@ public class BossAnimation : MonoBehaviour {
             enemy_Dead = true;
             disableRigidbody();
             enemyAnimator.SetTrigger("PunchDead");
-            EnemiesLeftScript.EnemyDead = true;
+            EnemiesLeftScript.EnemyDead++;
             SlowMotionScript.SLOW_TIME_OBJ.slowTime();
             StartCoroutine(destroyObject(2.5f));
         }
@@ -192,7 +192,7 @@ public class BossAnimation : MonoBehaviour {
                 enemy_Dead = true;
                 disableRigidbody();
                 enemyAnimator.SetTrigger("Dead");
-                EnemiesLeftScript.EnemyDead = true;
+                EnemiesLeftScript.EnemyDead++;
                 SlowMotionScript.SLOW_TIME_OBJ.slowTime();
                 StartCoroutine(destroyObject(2.5f));
             }
@@ -202,7 +202,7 @@ public class BossAnimation : MonoBehaviour {
             enemy_Dead = true;
             disableRigidbody();
             enemyAnimator.SetTrigger("Dead");
-            EnemiesLeftScript.EnemyDead = true;
+            EnemiesLeftScript.EnemyDead++;
             SlowMotionScript.SLOW_TIME_OBJ.slowTime();
             StartCoroutine(destroyObject(2.5f));
         }
@@ -225,7 +225,7 @@ public class BossAnimation : MonoBehaviour {
                 enemy_Dead = true;
                 disableRigidbody();
                 enemyAnimator.SetTrigger("PunchDead");
-                EnemiesLeftScript.EnemyDead = true;
+                EnemiesLeftScript.EnemyDead++;
                 SlowMotionScript.SLOW_TIME_OBJ.slowTime();
                 StartCoroutine(destroyObject(2.5f));
             }
@@ -235,7 +235,7 @@ public class BossAnimation : MonoBehaviour {
             enemy_Dead = true;
             disableRigidbody();
             enemyAnimator.SetTrigger("PunchDead");
-            EnemiesLeftScript.EnemyDead = true;
+            EnemiesLeftScript.EnemyDead++;
             SlowMotionScript.SLOW_TIME_OBJ.slowTime();
             StartCoroutine(destroyObject(2.5f));
 
@@ -259,7 +259,7 @@ public class BossAnimation : MonoBehaviour {
             animRandomValue = Random.Range(1, 4);
 
             enemyAnimator.SetTrigger("PunchDead");
-            EnemiesLeftScript.EnemyDead = true;
+            EnemiesLeftScript.EnemyDead++;
             SlowMotionScript.SLOW_TIME_OBJ.slowTime();
 
             StartCoroutine(destroyObject(2.5f));

@@ -521,10 +521,12 @@ public class BossMovement : MonoBehaviour
 			
 			//the enemy has to move as long as the distance directed to target is
 			//greater that 0.1f, if it lesser than that then the target is achieved.
+			//it moves only toward the first corner not yet achieved
 			if(moveDirection.magnitude > 0.1f)
 			{
 				moveDirection=moveDirection.normalized;
 				cc.Move (moveDirection * moveSPeed * Time.deltaTime);
+				break;
 			}
 		}
 	}

@@ -69,11 +69,11 @@ public class CameraFollowScript : MonoBehaviour
         startingPos = new Vector3(targetObj.position.x - deltaX, targetObj.position.y + deltaY, targetObj.position.z + deltaZ);
         relativePos = this.transform.position;
         relCameraPosMag = (targetObj.position - startingPos).magnitude;
-        joystick.SetActive(true);
         buttons.SetActive(true);
         canvas.SetActive(false);
         if (joystick != null)
         {
+            joystick.SetActive(true);
             joystick.GetComponent<Joystick>().enabled = true;
         } 
     }

@@ -4,11 +4,11 @@ public class EnemiesLeftScript : MonoBehaviour
 {
     public GUIText enemyNoText;
     public int enemies;
-    public static bool EnemyDead = false;
+    public static int EnemyDead = 0;
 
     void Update()
     {
-        if (EnemyDead)
+        while (EnemyDead > 0)
         {
             if (enemies <= 0)
             {
@@ -18,7 +18,7 @@ public class EnemiesLeftScript : MonoBehaviour
             {
                 enemies--;
             }
-            EnemyDead = false;
+            EnemyDead--;
         }
 
         enemyNoText.text = string.Empty + enemies;

@@ -3,7 +3,7 @@
  * MoveMentScript and the touching collider's tag to pick a hit type, spawns blood and plays a hit
  * or death animation from the health that HealthScript holds before this blow. Then, only if the
  * matching attack flag is set, it subtracts the damage and clears that flag, so one swing hurts
- * once. Every death path disables the enemy's controller and colliders, sets
+ * once. Every death path disables the enemy's controller and colliders, counts one in
  * EnemiesLeftScript.EnemyDead, frees the enemy's spawn direction in EnemyPosAllocation and
  * destroys the root object 2.5 seconds later. Update runs timers that set several flags back after
  * fixed delays.
@@ -250,7 +250,7 @@ public class EnemyAnimations : MonoBehaviour
                         break;
                     }
             }
-            EnemiesLeftScript.EnemyDead = true;
+            EnemiesLeftScript.EnemyDead++;
             StartCoroutine(destroyObject(2.5f));
         }
     }
@@ -268,7 +268,7 @@ public class EnemyAnimations : MonoBehaviour
             disableRigidbody();
             enemy_Dead = true;
             enemyAnimator.SetTrigger("punchDead");
-            EnemiesLeftScript.EnemyDead = true;
+            EnemiesLeftScript.EnemyDead++;
             StartCoroutine(destroyObject(2.5f));
         }
     }
@@ -305,7 +305,7 @@ public class EnemyAnimations : MonoBehaviour
                     }
             }
             disableRigidbody();
-            EnemiesLeftScript.EnemyDead = true;
+            EnemiesLeftScript.EnemyDead++;
             StartCoroutine(destroyObject(2.5f));
         }
     }
@@ -340,7 +340,7 @@ public class EnemyAnimations : MonoBehaviour
                 disableRigidbody();
                 enemy_Dead = true;
                 enemyAnimator.SetTrigger("kickDead1");
-                EnemiesLeftScript.EnemyDead = true;
+                EnemiesLeftScript.EnemyDead++;
                 StartCoroutine(destroyObject(2.5f));
             }
         }
@@ -349,7 +349,7 @@ public class EnemyAnimations : MonoBehaviour
             disableRigidbody();
             enemy_Dead = true;
             enemyAnimator.SetTrigger("kickDead1");
-            EnemiesLeftScript.EnemyDead = true;
+            EnemiesLeftScript.EnemyDead++;
             StartCoroutine(destroyObject(2.5f));
         }
     }
@@ -385,7 +385,7 @@ public class EnemyAnimations : MonoBehaviour
                         break;
                     }
             }
-            EnemiesLeftScript.EnemyDead = true;
+            EnemiesLeftScript.EnemyDead++;
             StartCoroutine(destroyObject(2.5f));
         }
     }
@@ -402,7 +402,7 @@ public class EnemyAnimations : MonoBehaviour
             disableRigidbody();
             enemy_Dead = true;
             enemyAnimator.SetTrigger("punchDead");
-            EnemiesLeftScript.EnemyDead = true;
+            EnemiesLeftScript.EnemyDead++;
             StartCoroutine(destroyObject(2.5f));
         }
 
@@ -458,7 +458,7 @@ public class EnemyAnimations : MonoBehaviour
             }
             disableRigidbody();
            
-            EnemiesLeftScript.EnemyDead = true;
+            EnemiesLeftScript.EnemyDead++;
             StartCoroutine(destroyObject(2.5f));
         }
     }

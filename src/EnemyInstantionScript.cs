@@ -68,7 +68,7 @@ public class EnemyInstantionScript : MonoBehaviour
 			else
 			{
 				int random=Random.Range(0,randomEnemyLast);
-				if(random != tempVal)
+				if(random != tempVal || randomEnemyLast == 1)
 				{
 					Instantiate(enemyPrefab[random],instantionPos[value].position,Quaternion.identity);
 					tempVal=random;

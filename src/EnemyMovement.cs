@@ -171,6 +171,10 @@ public class EnemyMovement : MonoBehaviour
                 allocateOnlyOnce = true;
             }
         }
+        else if (right_BOOL) targetPos.x += .5f;
+        else if (left_BOOL) targetPos.x -= .5f;
+        else if (up_BOOL) targetPos.z += .5f;
+        else if (down_BOOL) targetPos.z -= .5f;
     }
 
 
@@ -224,6 +228,7 @@ public class EnemyMovement : MonoBehaviour
 
             if (targetNotAssigned && distanceFromTarget <= 50f)
             {
+                allocateOnlyOnce = true;
                 getTargetPos();
             }
 
@@ -398,6 +403,7 @@ public class EnemyMovement : MonoBehaviour
             {
                 pos = pos.normalized;
                 cc.Move(pos * moveSPeed * Time.deltaTime);
+                break;
             }
         }
     }

@@ -11,7 +11,7 @@ public class GameOverSceneScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update ()
 	{
-		if (Input.GetKey (KeyCode.Escape))
+		if (Input.GetKeyDown (KeyCode.Escape))
 		{
 			exitGame();
 		}

@@ -18,7 +18,8 @@ public class InGameButtonFunctionality : MonoBehaviour {
 	private Vector3 touchPos;
 	/// <summary>
 	/// Kept between frames, so when touchCount is not 1 the phase checks below still use the touch
-	/// stored in an earlier frame.
+	/// stored in an earlier frame; only a single touch begins an attack, and a second finger clears
+	/// the attack flags.
 	/// </summary>
 	private Touch touch;
 	
@@ -97,8 +98,8 @@ public class InGameButtonFunctionality : MonoBehaviour {
 			moveDown = false;
 		}
 
-		// Diagonals need x strictly past ±0.5, so a point on the edge such as (0.5, 0.7) counts as
-		// moveUp and not upRight.
+		// Diagonals need x strictly past ±0.5, so a point on the edge such as (0.5, 0.7) or (-0.5,
+		// 0.7) counts as moveUp and not a diagonal.
 		if(joystick.position.x > .5f && joystick.position.x <= 1 && joystick.position.y >= .5f && joystick.position.y <= 1)
 		{
 			upRight = true;
@@ -108,7 +109,7 @@ public class InGameButtonFunctionality : MonoBehaviour {
 			upRight = false;
 		}
 
-		if(joystick.position.x <= -.5f && joystick.position.x >= -1 && joystick.position.y >= .5f && joystick.position.y <= 1)
+		if(joystick.position.x < -.5f && joystick.position.x >= -1 && joystick.position.y >= .5f && joystick.position.y <= 1)
 		{
 			upLeft = true;
 		}
@@ -126,7 +127,7 @@ public class InGameButtonFunctionality : MonoBehaviour {
 			downRight = false;
 		}
 
-		if(joystick.position.x <= -.5f && joystick.position.x >= -1 && joystick.position.y <= -.5f && joystick.position.y >= -1)
+		if(joystick.position.x < -.5f && joystick.position.x >= -1 && joystick.position.y <= -.5f && joystick.position.y >= -1)
 		{
 			downLeft = true;
 		}
@@ -142,12 +143,12 @@ public class InGameButtonFunctionality : MonoBehaviour {
 			touchPos = camera.ScreenToWorldPoint(touch.position); //******* Position on the screen relative to the game looking up the screen to the sky
 		}
 
-		if(touch.phase == TouchPhase.Began)   // ************** Was the buttton just first clicked down?
+		if(Input.touchCount == 1 && touch.phase == TouchPhase.Began)   // ************** Was the buttton just first clicked down?
 		{
 			Vector2 touchPosition = new Vector2(touchPos.x, touchPos.y); // *************** Convert the touch position for raycasting with next variable
-			// Casts from the touch point, and the result is compared against the three button
+			// Casts at the touch point alone, and the result is compared against the three button
 			// colliders below.
-			RaycastHit2D someHit = Physics2D.Raycast(touchPosition, new Vector2(.5f, .5f)); // *********** Gather the collider information from where the touch began
+			RaycastHit2D someHit = Physics2D.Raycast(touchPosition, Vector2.zero); // *********** Gather the collider information from where the touch began
 			
 			if(someHit.collider == frontKickButton)  //*********** If the collider's hit is that of the front kick button
 			{
@@ -171,8 +172,8 @@ public class InGameButtonFunctionality : MonoBehaviour {
 		}
 
 		// Flags set on Began stay true through Moved frames and are cleared once the finger holds
-		// still or lifts.
-		if(touch.phase == TouchPhase.Stationary)  // *********************** When a touch is held still on the screen
+		// still or lifts, or another finger touches.
+		if(touch.phase == TouchPhase.Stationary || Input.touchCount > 1)  // *********************** When a touch is held still on the screen
 		{
 			frontKick = false;   // ************************* Resetting the bools for attacking
 			punch1 = false;

@@ -28,7 +28,7 @@ public class MenuScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		if (Input.GetKey(KeyCode.Escape))
+		if (Input.GetKeyDown(KeyCode.Escape))
 		{
 			StartCoroutine(SoundPlayScript.Instance.exitGame());
 		}

@@ -128,6 +128,8 @@ public class MoveMentScript : MonoBehaviour {
 			velocity.y += Physics.gravity.y * Time.deltaTime ;
 			movement.x *= inAirMultiplier ;
 			movement.z *= inAirMultiplier ;
+		} else {
+			velocity.y = 0 ;
 		}
 
 		movement += velocity ;

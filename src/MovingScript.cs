@@ -15,22 +15,22 @@ public class MovingScript : MonoBehaviour {
 	
 		if(Input.GetKey (KeyCode.UpArrow))   //for forward
 		{
-			transform.Translate(transform.forward * 5 * Time.deltaTime);
+			transform.Translate(Vector3.forward * 5 * Time.deltaTime);
 		}
 		
 		if(Input.GetKey (KeyCode.DownArrow))   //for backward
 		{
-			transform.Translate(-transform.forward * 5 * Time.deltaTime);
+			transform.Translate(-Vector3.forward * 5 * Time.deltaTime);
 		}
 		
 		if(Input.GetKey (KeyCode.RightArrow))   //for right
 		{  
-			transform.Translate(transform.right * 5 * Time.deltaTime);
+			transform.Translate(Vector3.right * 5 * Time.deltaTime);
 		}
 		
 		if(Input.GetKey (KeyCode.LeftArrow))   //for left
 		{
-			transform.Translate(-transform.right * 5 * Time.deltaTime);
+			transform.Translate(-Vector3.right * 5 * Time.deltaTime);
 		}
 	}
 

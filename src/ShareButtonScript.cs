@@ -50,7 +50,7 @@ public class ShareButtonScript : MonoBehaviour {
 
 		AndroidJavaClass uriClass = new AndroidJavaClass("android.net.Uri");
 
-		AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("parse", path);
+		AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("parse", "file://" + path);
 
 		// Setting the package targets that single app, so when it is not installed startActivity
 		// fails instead of offering a chooser.

@@ -37,26 +37,33 @@ namespace UnityEngine
             {
                 Vector3 lo, hi;
                 c.Bounds(out lo, out hi);
-                float enter = 0, exit = float.MaxValue;
-                bool inside = true;
-                for (int axis = 0; axis < 3; axis++)
-                {
-                    float o = Axis(origin, axis), dir = Axis(d, axis), min = Axis(lo, axis), max = Axis(hi, axis);
-                    inside &= o > min && o < max;
-                    if (System.Math.Abs(dir) < 1e-7f)
-                    {
-                        if (o < min || o > max) exit = -1;
-                        continue;
-                    }
-                    float t1 = (min - o) / dir, t2 = (max - o) / dir;
-                    enter = System.Math.Max(enter, System.Math.Min(t1, t2));
-                    exit = System.Math.Min(exit, System.Math.Max(t1, t2));
-                }
-                if (inside || exit < enter || enter > best) continue;
+                bool inside = origin.x > lo.x && origin.x < hi.x && origin.y > lo.y && origin.y < hi.y && origin.z > lo.z && origin.z < hi.z;
+                float enter = Enter(origin, d, lo, hi);
+                if (inside || enter < 0 || enter > best) continue;
                 best = enter;
                 hitInfo = new RaycastHit { collider = c, point = origin + d * enter, distance = enter };
             }
             return hitInfo.collider != null;
+        }
+
+        /// <summary>How far along the ray it enters the box lo..hi (0 if it starts inside), or -1
+        /// if it misses.</summary>
+        internal static float Enter(Vector3 origin, Vector3 d, Vector3 lo, Vector3 hi)
+        {
+            float enter = 0, exit = float.MaxValue;
+            for (int axis = 0; axis < 3; axis++)
+            {
+                float o = Axis(origin, axis), dir = Axis(d, axis), min = Axis(lo, axis), max = Axis(hi, axis);
+                if (System.Math.Abs(dir) < 1e-7f)
+                {
+                    if (o < min || o > max) return -1;
+                    continue;
+                }
+                float t1 = (min - o) / dir, t2 = (max - o) / dir;
+                enter = System.Math.Max(enter, System.Math.Min(t1, t2));
+                exit = System.Math.Min(exit, System.Math.Max(t1, t2));
+            }
+            return exit < enter ? -1 : enter;
         }
 
         static float Axis(Vector3 v, int axis) { return axis == 0 ? v.x : axis == 1 ? v.y : v.z; }
@@ -70,12 +77,21 @@ namespace UnityEngine
 
     public static class Physics2D
     {
-        /// <summary>Gives the enabled 2D collider whose box holds the origin.</summary>
+        /// <summary>The nearest enabled 2D collider box on the endless ray, a box that holds the
+        /// origin first; with a zero direction, the box that holds the origin.</summary>
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction)
         {
-            Collider2D hit = Engine.Live<Collider2D>().FirstOrDefault(c =>
-                c.enabled && new Rect(c.transform.position.x - c.size.x / 2, c.transform.position.y - c.size.y / 2, c.size.x, c.size.y).Contains(origin));
-            return new RaycastHit2D { collider = hit };
+            RaycastHit2D hit = new RaycastHit2D();
+            float best = float.MaxValue;
+            foreach (Collider2D c in Engine.Live<Collider2D>().Where(c => c.enabled))
+            {
+                Vector3 half = new Vector3(c.size.x / 2, c.size.y / 2, 1), at = c.transform.position;
+                float enter = Physics.Enter(new Vector3(origin.x, origin.y, at.z), new Vector3(direction.x, direction.y, 0), at - half, at + half);
+                if (enter < 0 || enter >= best) continue;
+                best = enter;
+                hit.collider = c;
+            }
+            return hit;
         }
     }
 

@@ -195,6 +195,16 @@ public class FightTests : FightScene
         Engine.Frame();
         Assert.False(buttons.punch1 || buttons.backKick);
         Assert.All(pads, p => Assert.Same(buttons.kickButtonUp, p.GetComponent<SpriteRenderer>().sprite));
+        // A tap below and left of the punch button presses nothing.
+        Engine.Touches(Finger(1024 + 0.8f * 76.8f, 153.6f - 0.8f * 76.8f, TouchPhase.Began));
+        Engine.Frame();
+        Assert.False(buttons.punch1);
+        // A second finger joins the kick button's touch: the kick does not stay on.
+        Engine.Touches(Finger(1024, 153.6f, TouchPhase.Began));
+        Engine.Frame();
+        Engine.Touches(Finger(1024, 153.6f, TouchPhase.Stationary), Finger(640, 500, TouchPhase.Began));
+        Engine.Run(0.04f);
+        Assert.False(buttons.frontKick);
         Screen.width = 700;
         Assert.Equal(120, Build<GUITexture>().gameObject.AddComponent<AdjustinPosOnScreen>().guiTexture.pixelInset.width);
     }
@@ -228,6 +238,9 @@ public class FightTests : FightScene
         Engine.Run(1f);
         Assert.Equal(2.5f, player.transform.position.x - stopped.x, 1);
         Assert.True(player.transform.position.y < -1);
+        player.GetComponent<CharacterController>().isGrounded = true;
+        Engine.Frame();
+        Assert.Equal(0f, player.velocity.y);
     }
 
     [Fact]
@@ -426,6 +439,17 @@ public class FightTests : FightScene
             Assert.Equal(points[i].position, spawned[i].transform.position);
             Assert.NotEqual(spawned[i - 1].name, spawned[i].name);
         }
+        EnemyInstantionScript single = Build<EnemyInstantionScript>(s =>
+        {
+            s.enemyPrefab = new[] { Hidden("Loner") };
+            s.randomEnemyLast = 1;
+            s.instantionPos = points;
+            s.noOfEnemies = 2;
+        });
+        Engine.Frame();
+        single.gameObject.SendMessage("OnTriggerEnter", player.GetComponent<Collider>());
+        Engine.Run(0.1f);
+        Assert.Equal(2, Engine.Objects.Count(o => o.name == "Loner(Clone)"));
     }
 
     [Fact]
@@ -459,6 +483,10 @@ public class FightTests : FightScene
         Assert.False(enemies[0].right_BOOL);
         Engine.Frame();
         Assert.True(enemies[4].right_BOOL);
+        enemies[4].transform.position = new Vector3(60, 0, 0);
+        enemies[0].transform.position = new Vector3(5, 0, 0);
+        Engine.Run(0.04f);
+        Assert.True(enemies[0].right_BOOL && !enemies[0].targetNotAssigned);
     }
 
     [Fact]
@@ -525,7 +553,7 @@ public class FightTests : FightScene
         Assert.True(enemy.animationObj.enemy_Dead);
         Assert.False(enemy.GetComponent<CharacterController>().enabled || enemy.animationObj.GetComponent<Collider>().enabled);
         Assert.False(enemy.animationObj.GetComponent<Rigidbody>().detectCollisions);
-        Assert.True(EnemiesLeftScript.EnemyDead && EnemyPosAllocation.RIGHT_BOOL);
+        Assert.True(EnemiesLeftScript.EnemyDead == 1 && EnemyPosAllocation.RIGHT_BOOL);
         Engine.Run(2.4f);
         Assert.False(enemy == null);
         Engine.Run(0.2f);
@@ -535,16 +563,26 @@ public class FightTests : FightScene
     [Fact]
     public void EnemiesLeft_CountsDownOncePerDeadEnemyAndNeverBelowZero()
     {
-        EnemiesLeftScript counter = Build<EnemiesLeftScript>(e => { e.enemyNoText = e.gameObject.AddComponent<GUIText>(); e.enemies = 1; });
+        Player();
+        EnemiesLeftScript counter = Build<EnemiesLeftScript>(e => { e.enemyNoText = e.gameObject.AddComponent<GUIText>(); e.enemies = 3; });
+        EnemyMovement[] dying = Enumerable.Range(0, 4).Select(i => Enemy(new Vector3(3 * i, 0, 20))).ToArray();
+        GameObject leg = Part("leg", player.gameObject, "LegCollider");
         Engine.Frame();
-        Assert.Equal("1", counter.enemyNoText.text);
-        EnemiesLeftScript.EnemyDead = true;
-        Engine.Run(0.1f);
-        Assert.Equal("0", counter.enemyNoText.text);
-        EnemiesLeftScript.EnemyDead = true;
+        Assert.Equal("3", counter.enemyNoText.text);
+        MoveMentScript.Attacking = true;
+        dying[0].GetComponent<HealthScript>().healthValue = 0;
+        Hit(dying[0], leg);
+        Engine.Frame();
+        Assert.Equal("2", counter.enemyNoText.text);
+        // Three die in the same frame.
+        foreach (EnemyMovement e in dying.Skip(1))
+        {
+            e.GetComponent<HealthScript>().healthValue = 0;
+            Hit(e, leg);
+        }
         Engine.Frame();
         Assert.Equal("0", counter.enemyNoText.text);
-        Assert.False(EnemiesLeftScript.EnemyDead);
+        Assert.Equal(0, EnemiesLeftScript.EnemyDead);
     }
 
     [Fact]
@@ -674,7 +712,7 @@ public class FightTests : FightScene
         blow("LegCollider");
         Engine.Frame();
         Assert.Equal(0f, bar.fillAmount);
-        Assert.True(model.GetComponent<BossAnimation>().enemy_Dead && FinalImages.ENEMY_DEAD && EnemiesLeftScript.EnemyDead);
+        Assert.True(model.GetComponent<BossAnimation>().enemy_Dead && FinalImages.ENEMY_DEAD && EnemiesLeftScript.EnemyDead == 1);
         Assert.False(boss.GetComponent<CharacterController>().enabled || model.GetComponent<Collider>().enabled);
         Assert.Equal(0.25f, Time.timeScale);
         Engine.Run(5.4f);

@@ -235,6 +235,8 @@ public class LevelTests : FightScene
     public void ArrowKeys_MoveTheObjectFiveUnitsASecondEach()
     {
         MovingScript mover = Build<MovingScript>();
+        MovingScript turned = Build<MovingScript>();
+        turned.transform.rotation = Quaternion.Euler(0, 90, 0);
         Engine.Hold(KeyCode.UpArrow);
         Engine.Hold(KeyCode.RightArrow);
         Engine.Run(1f);
@@ -245,6 +247,7 @@ public class LevelTests : FightScene
         Engine.Hold(KeyCode.LeftArrow);
         Engine.Run(0.4f);
         Assert.Equal(new Vector3(8, 0, 3), mover.transform.position);
+        Assert.True(Vector3.Distance(new Vector3(3, 0, -8), turned.transform.position) < 1e-4f);
     }
 
     [Fact]

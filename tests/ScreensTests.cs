@@ -300,8 +300,13 @@ public class ScreensTests : SceneTest
     public void Pause_WithNoPauseCanvasStillPausesAndResumes()
     {
         Sound();
+        // The pause of a scene that was left hears no more pauses.
+        PausingGame left = Build<PausingGame>();
+        Engine.Frame();
+        Object.Destroy(left.gameObject);
         Build<PausingGame>();
         Press(KeyCode.Escape);
+        Assert.False(left.doItOnce);
         Assert.Equal(0f, Time.timeScale);
         Press(KeyCode.Escape);
         Assert.Equal(1f, Time.timeScale);
@@ -425,7 +430,7 @@ public class ScreensTests : SceneTest
         string[] intentCalls = calls.Where(c => c.target == intent).Select(c => c.method + " " + c.args[0]).ToArray();
         Assert.Equal(new[] { "setAction android.content.Intent.ACTION_SEND", "setPackage com.whatsapp", "setType image/*",
             "putExtra android.content.Intent.EXTRA_SUBJECT", "putExtra android.content.Intent.EXTRA_TEXT", "putExtra android.content.Intent.EXTRA_STREAM" }, intentCalls);
-        Assert.Equal(file, calls.Single(c => c.method == "parse").args[0]);
+        Assert.Equal("file://" + file, calls.Single(c => c.method == "parse").args[0]);
         Assert.All(calls.Where(c => c.method == "putExtra"), c => Assert.NotNull(c.args[1]));
 
         share.showMoreGames();
