@@ -145,7 +145,7 @@ public class BossMovement : MonoBehaviour
 		resetValues ();
 		//the pos correction is provided because the boss tends to go
 		//into underlines due to the angle of the slop in the level
-		if (Application.loadedLevelName == "Scene_Env_003")
+		if (Application.loadedLevelName == LevelScript.LEVEL3)
 		{
 			cc.stepOffset = 0.15f;
 		}

@@ -47,7 +47,7 @@ public class CameraFollowScript : MonoBehaviour
     {
         GetComponent<Animator>().enabled = false;
         destinationImageObject.SetActive(false) ;
-        if (Application.loadedLevelName == "Scene_Env_004")
+        if (Application.loadedLevelName == LevelScript.LEVEL4)
         {
             camRotation = Quaternion.Euler(new Vector3(25, 90, 0));
             deltaX = 4;

@@ -72,7 +72,7 @@ public class EnemyMovement : MonoBehaviour
 
     void SetOffset()
     {
-        if (Application.loadedLevelName == "Scene_Env_003")
+        if (Application.loadedLevelName == LevelScript.LEVEL3)
         {
             cc.stepOffset = .15f;
         }

@@ -6,19 +6,19 @@ public class SelectingLevel : MonoBehaviour
 	{
 		if (GUI.Button (new Rect (Screen.width/2-64, Screen.height/2-128, 128, 64), "LEVEL1"))
 		{
-			Application.LoadLevel("Scene_Env_001");
+			Application.LoadLevel(LevelScript.LEVEL1);
 		}else if (GUI.Button (new Rect (Screen.width/2-64, Screen.height/2-64, 128, 64), "LEVEL2"))
 		{
-			Application.LoadLevel("Scene_Env_002");
+			Application.LoadLevel(LevelScript.LEVEL2);
 		}else if (GUI.Button (new Rect (Screen.width/2-64, Screen.height/2, 128, 64), "LEVEL3"))
 		{
-			Application.LoadLevel("Scene_Env_003");
+			Application.LoadLevel(LevelScript.LEVEL3);
 		}else if (GUI.Button (new Rect (Screen.width/2-64, Screen.height/2+64, 128, 64), "LEVEL4"))
 		{
-			Application.LoadLevel("Scene_Env_004");
+			Application.LoadLevel(LevelScript.LEVEL4);
 		}else if (GUI.Button (new Rect (Screen.width/2-64, Screen.height/2+128, 128, 64), "LEVEL5"))
 		{
-			Application.LoadLevel("Scene_Env_005");
+			Application.LoadLevel(LevelScript.LEVEL5);
 		}
 	}
 }
