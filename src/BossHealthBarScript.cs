@@ -14,7 +14,7 @@ public class BossHealthBarScript : MonoBehaviour {
 	
 	void Update () {
 		transform.LookAt(Camera.main.transform.position,-Vector3.up) ;
-		healthBarValue = (float)enemyHealth.healthValue / (float)enemyHealth.maxHealth ;
+		healthBarValue = (float)enemyHealth.healthValue / enemyHealth.maxHealth ;
 			healthBar.fillAmount = healthBarValue ;
 	}
 }

@@ -47,7 +47,7 @@ public class BossLookingPlayer : MonoBehaviour
         if (Mathf.Abs(tempDistance) < minDistance && Mathf.Abs(tempDistance) > .25f || enemyAnimator.GetCurrentAnimatorStateInfo(0).IsName("Walk"))
         {
 
-            Vector3 tempPos = new Vector3(target.position.x, target.position.y, target.position.z);
+            Vector3 tempPos = target.position;
             tempPos.y = transform.position.y;
             transform.LookAt(tempPos, Vector3.up);
         }

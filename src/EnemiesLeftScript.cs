@@ -21,6 +21,6 @@ public class EnemiesLeftScript : MonoBehaviour
             EnemyDead--;
         }
 
-        enemyNoText.text = string.Empty + enemies;
+        enemyNoText.text = enemies.ToString();
     }
 }

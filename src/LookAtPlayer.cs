@@ -37,7 +37,7 @@ public class LookAtPlayer : MonoBehaviour
             tempDistance = Vector3.Distance(transform.position, target.position);
             if (Mathf.Abs(tempDistance) < minDistance && Mathf.Abs(tempDistance) > .25f || enemyAnimator.GetCurrentAnimatorStateInfo(0).IsName("walk"))
             {
-                Vector3 tempPos = new Vector3(target.position.x, target.position.y, target.position.z);
+                Vector3 tempPos = target.position;
                 tempPos.y = transform.position.y;
                 transform.LookAt(tempPos, Vector3.up);
             }

@@ -19,7 +19,7 @@ public class PickupEffect : MonoBehaviour {
 	void Update () {
 		if(Input.GetKey(KeyCode.A)){
 			speed = 15;
-			tarPos = new Vector3(targetPos.position.x,targetPos.position.y,targetPos.position.z);
+			tarPos = targetPos.position;
 		}
 		transform.position = Vector3.Lerp(transform.position, tarPos, speed * Time.deltaTime);
 		transform.localScale = Vector3.Lerp(transform.localScale, tempScale, speed * Time.deltaTime);
