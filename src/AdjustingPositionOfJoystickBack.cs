@@ -22,7 +22,7 @@ public class AdjustingPositionOfJoystickBack : MonoBehaviour
 		//changes the position of the back of the joystick to that of the joystick
 		transform.position = joystick.transform.position;
 		//adjustst the height, width of the back(this) object to thatt of the button height amd width
-		transform.guiTexture.pixelInset = joystick.pixelInset;
+		guiTexture.pixelInset = joystick.pixelInset;
 
 	}
 

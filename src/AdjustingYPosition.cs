@@ -72,9 +72,9 @@ public class AdjustingYPosition : MonoBehaviour {
 		// 0.2. It settles with the ground 0.15 to 0.2 below.
 		if(groundedShortRay)
 		{
-			tempPos = transform.parent.transform.position;
+			tempPos = transform.parent.position;
 			tempPos.y+=0.005f;
-			transform.parent.transform.position = tempPos;
+			transform.parent.position = tempPos;
 		}
 		
 		
@@ -83,9 +83,9 @@ public class AdjustingYPosition : MonoBehaviour {
 		
 		if(!groundedLongRay)
 		{
-			tempPos = transform.parent.transform.position;
+			tempPos = transform.parent.position;
 			tempPos.y-= 0.005f;
-			transform.parent.transform.position = tempPos;
+			transform.parent.position = tempPos;
 		}
 		
 	}

@@ -152,7 +152,7 @@ public class BossAnimation : MonoBehaviour {
 
     void disableRigidbody()
     {
-        transform.root.transform.GetComponent<CharacterController>().enabled = false;
+        transform.root.GetComponent<CharacterController>().enabled = false;
         transform.GetComponent<Rigidbody>().detectCollisions = false;
         transform.GetComponent<MakeColliderTrigger>().disableColliders();
         shadowProjector.SetActive(false);

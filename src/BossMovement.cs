@@ -202,7 +202,7 @@ public class BossMovement : MonoBehaviour
 	//position allocatiocatio
 	void getTargetPos()
 	{
-		targetPos = target.transform.position;
+		targetPos = target.position;
 		
 		if(EnemyPosAllocation.RIGHT_BOOL && targetNotAssigned || right_BOOL)
 		{
@@ -245,7 +245,7 @@ public class BossMovement : MonoBehaviour
 	//like the enemy obtaining a weapon
 	void moveCloserToPlayer ()
 	{ 
-		Vector3 moveDirection = target.transform.position - this.transform.position;
+		Vector3 moveDirection = target.position - transform.position;
 		moveDirection += Physics.gravity;
 		moveDirection = moveDirection.normalized;
 		

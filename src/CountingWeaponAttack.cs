@@ -40,8 +40,8 @@ public class CountingWeaponAttack : MonoBehaviour {
 	
 		if (Attack_Count <= 0)
 		{
-			transform.root.transform.GetComponent<MoveMentScript>().weaponActivated = false;
-			gameObject.transform.parent.gameObject.SetActive(false);
+			transform.root.GetComponent<MoveMentScript>().weaponActivated = false;
+			transform.parent.gameObject.SetActive(false);
 		}
 	}
 }

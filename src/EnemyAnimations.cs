@@ -125,7 +125,7 @@ public class EnemyAnimations : MonoBehaviour
         // Requires a CharacterController on the root and a Rigidbody and MakeColliderTrigger on
         // this object; turning these off stops the dying body from blocking or taking further
         // hits.
-        transform.root.transform.GetComponent<CharacterController>().enabled = false;
+        transform.root.GetComponent<CharacterController>().enabled = false;
         transform.GetComponent<Rigidbody>().detectCollisions = false;
         transform.GetComponent<MakeColliderTrigger>().disableColliders();
         shadowProjector.SetActive(false);

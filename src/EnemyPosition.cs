@@ -92,7 +92,7 @@ public class EnemyPosition : MonoBehaviour {
 		{
 			if (enemyTransform[i] != null)
 			{
-				tempinDistance = Vector3.Distance(transform.root.transform.position,enemyTransform[i].position);
+				tempinDistance = Vector3.Distance(transform.root.position,enemyTransform[i].position);
 				
 				if (minDistance > tempinDistance)
 				{
@@ -117,7 +117,7 @@ public class EnemyPosition : MonoBehaviour {
 				{
 					if (enemyTransform[i] == null && enemyTransform[i] != obj.transform)
 					{
-						enemyTransform[i] = obj.transform.root.transform;
+						enemyTransform[i] = obj.transform.root;
 						enemyPosScript.value = i;
 						break;
 					}

@@ -18,7 +18,7 @@ public class InGameSkip : MonoBehaviour
 	{
 		SoundPlayScript.Instance.playButtonPressed ();
 		
-		cameraObject.transform.GetComponent<CameraFollowScript> ().enabled = true;
+		cameraObject.GetComponent<CameraFollowScript> ().enabled = true;
 		
 		canvas.SetActive (false);
 	}

@@ -51,7 +51,7 @@ public class MoveMentScript : MonoBehaviour {
 	void Start () {
 		speed = 5f ;
 		cc = GetComponent<CharacterController> ();
-		thisTransform = GetComponent<Transform> ();
+		thisTransform = transform ;
 		velocity = Vector3.zero ;
 		cameraTransform = GameObject.FindGameObjectWithTag ("MainCamera").transform ;
 		if (Application.loadedLevelName == LevelScript.LEVEL1) {

@@ -13,7 +13,7 @@ public class SplObjectScript : MonoBehaviour {
 	private bool moveUp ;
 	private SoundPlayScript soundObject ;
 	void Start () {
-		parentObj = transform.parent.GetComponent<Transform>() ;
+		parentObj = transform.parent ;
 		rotationSpeed = 10 ;
 		playerMovementScript = GameObject.FindGameObjectWithTag("Player").GetComponent<MoveMentScript>();
 		destinationPos = GameObject.Find("destinationObject").transform ;
