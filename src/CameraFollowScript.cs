@@ -114,14 +114,14 @@ public class CameraFollowScript : MonoBehaviour
 
     }
 
-    bool viewingPosCheck(Vector3 checkPoints)
+    bool viewingPosCheck(Vector3 checkPoint)
     {
-        Debug.DrawRay(checkPoints, targetObj.position - checkPoints);
+        Debug.DrawRay(checkPoint, targetObj.position - checkPoint);
         RaycastHit hit;
         // The ray points from the candidate toward the player and is capped at relCameraPosMag. A
         // hit on anything whose root is not tagged Player blocks the candidate, and no hit at all
         // counts as clear.
-        if (Physics.Raycast(checkPoints, targetObj.position - checkPoints, out hit, relCameraPosMag))
+        if (Physics.Raycast(checkPoint, targetObj.position - checkPoint, out hit, relCameraPosMag))
         {
 
 

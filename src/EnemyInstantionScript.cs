@@ -37,16 +37,16 @@ public class EnemyInstantionScript : MonoBehaviour
 
 	//checks if the spawning enemy is completed in the scene
 	private bool executeOnlyOnce;
-	private int tempVal;
-	private int value;
+	private int lastEnemyIndex;
+	private int spawnPosIndex;
 
 	// Use this for initialization
 	void Start ()
 	{
 		CreateEnemies=false;
 		executeOnlyOnce=true;
-		tempVal=1000;
-		value = 0;
+		lastEnemyIndex=1000;
+		spawnPosIndex = 0;
 		noOfCreatedEnmies=0;
 		splEnemyCreated = false;
 	}
@@ -59,8 +59,8 @@ public class EnemyInstantionScript : MonoBehaviour
 			//if the scene requires to spawn the special enemy, then we spawn it only the last created enemy
 			if(SplEnemySpot && !splEnemyCreated)
 				{
-					Instantiate(splEnemyPrefab[0],instantionPos[value].position,Quaternion.identity);
-					value++;
+					Instantiate(splEnemyPrefab[0],instantionPos[spawnPosIndex].position,Quaternion.identity);
+					spawnPosIndex++;
 					noOfCreatedEnmies++;
 					splEnemyCreated = true;
 				}
@@ -68,11 +68,11 @@ public class EnemyInstantionScript : MonoBehaviour
 			else
 			{
 				int random=Random.Range(0,randomEnemyLast);
-				if(random != tempVal || randomEnemyLast == 1)
+				if(random != lastEnemyIndex || randomEnemyLast == 1)
 				{
-					Instantiate(enemyPrefab[random],instantionPos[value].position,Quaternion.identity);
-					tempVal=random;
-					value++;
+					Instantiate(enemyPrefab[random],instantionPos[spawnPosIndex].position,Quaternion.identity);
+					lastEnemyIndex=random;
+					spawnPosIndex++;
 					noOfCreatedEnmies++;
 				}
 			}

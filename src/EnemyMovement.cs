@@ -192,12 +192,12 @@ public class EnemyMovement : MonoBehaviour
 
     void moveCloserToPlayer()
     {
-        Vector3 pos = target.position - transform.position;
-        pos += Physics.gravity;
-        pos = pos.normalized;
+        Vector3 moveDirection = target.position - transform.position;
+        moveDirection += Physics.gravity;
+        moveDirection = moveDirection.normalized;
         if (distanceFromTarget > .8f)
         {
-            cc.Move(pos * moveSPeed * Time.deltaTime);
+            cc.Move(moveDirection * moveSPeed * Time.deltaTime);
         }
 
     }
@@ -390,8 +390,8 @@ public class EnemyMovement : MonoBehaviour
         waypoint = targetPath.corners;
         for (int i = 1; i < waypoint.Length; i++)
         {
-            Vector3 pos = waypoint[i] - transform.position;
-            if (pos.magnitude > 10f)
+            Vector3 moveDirection = waypoint[i] - transform.position;
+            if (moveDirection.magnitude > 10f)
             {
                 moveSPeed = 2f;
             }
@@ -399,10 +399,10 @@ public class EnemyMovement : MonoBehaviour
             {
                 moveSPeed = 5f;
             }
-            if (pos.magnitude > .1f)
+            if (moveDirection.magnitude > .1f)
             {
-                pos = pos.normalized;
-                cc.Move(pos * moveSPeed * Time.deltaTime);
+                moveDirection = moveDirection.normalized;
+                cc.Move(moveDirection * moveSPeed * Time.deltaTime);
                 break;
             }
         }

@@ -16,16 +16,16 @@ public class EnemyPosition : MonoBehaviour {
 	public Transform tempObj;
 	public Transform[] enemyTransform;
 
-	int value;
+	int nearestSlot;
 
 	int minEnemies;
 	int maxEnemies;
-	EnemyIdentifier enemyPosScript;
+	EnemyIdentifier enemyIdentifier;
 
 	// Use this for initialization
 	void Start () {
 		enemy = null;
-		value = 0;
+		nearestSlot = 0;
 		minEnemies = 1;
 		maxEnemies = 4;
 		
@@ -69,10 +69,10 @@ public class EnemyPosition : MonoBehaviour {
 		if (enemy == null)
 		{
 			findMinDistance();
-			// With every slot empty, value does not change, enemyTransform[value] is null and
-			// enemy stays null. With enemies 8 units away in slot 0 and 3 units away in slot 2,
-			// value becomes 2.
-			enemy = enemyTransform[value];
+			// With every slot empty, nearestSlot does not change, enemyTransform[nearestSlot] is
+			// null and enemy stays null. With enemies 8 units away in slot 0 and 3 units away in
+			// slot 2, nearestSlot becomes 2.
+			enemy = enemyTransform[nearestSlot];
 			tempObj = enemy;
 		}
 
@@ -86,18 +86,18 @@ public class EnemyPosition : MonoBehaviour {
 		// Starting at 100 means enemies 100 or more units away are never chosen.
 		minDistance = 100;
 		
-		float tempinDistance;
+		float enemyDistance;
 		
 		for (int i=0;i<maxEnemies;i++)
 		{
 			if (enemyTransform[i] != null)
 			{
-				tempinDistance = Vector3.Distance(transform.root.position,enemyTransform[i].position);
+				enemyDistance = Vector3.Distance(transform.root.position,enemyTransform[i].position);
 				
-				if (minDistance > tempinDistance)
+				if (minDistance > enemyDistance)
 				{
-					minDistance = tempinDistance;
-					value = i;
+					minDistance = enemyDistance;
+					nearestSlot = i;
 				}
 			}	
 		}
@@ -107,27 +107,27 @@ public class EnemyPosition : MonoBehaviour {
 	{
 		if (obj.gameObject.CompareTag("Enemy"))
 		{
-			enemyPosScript = obj.transform.root.GetComponent<EnemyIdentifier>();
+			enemyIdentifier = obj.transform.root.GetComponent<EnemyIdentifier>();
 
 			// Only enemies without a slot (value above 4, such as the 100 set on exit) are added,
 			// and when all four slots are full the newcomer is ignored.
-			if (enemyPosScript.value > maxEnemies)
+			if (enemyIdentifier.value > maxEnemies)
 			{
 				for (int i=0;i<maxEnemies;i++)
 				{
 					if (enemyTransform[i] == null && enemyTransform[i] != obj.transform)
 					{
 						enemyTransform[i] = obj.transform.root;
-						enemyPosScript.value = i;
+						enemyIdentifier.value = i;
 						break;
 					}
 				}
 			}
 
 
-			if (value > maxEnemies)
+			if (nearestSlot > maxEnemies)
 			{
-				value = 0;
+				nearestSlot = 0;
 			}
 		}
 
@@ -138,11 +138,11 @@ public class EnemyPosition : MonoBehaviour {
 		if (obj.gameObject.CompareTag("Enemy"))
 		{
 
-			enemyPosScript = obj.transform.root.GetComponent<EnemyIdentifier>();
-			if (enemyPosScript.value < maxEnemies)
+			enemyIdentifier = obj.transform.root.GetComponent<EnemyIdentifier>();
+			if (enemyIdentifier.value < maxEnemies)
 			{
-				enemyTransform[enemyPosScript.value] = null;
-				enemyPosScript.value = 100;
+				enemyTransform[enemyIdentifier.value] = null;
+				enemyIdentifier.value = 100;
 			}
 
 		}

@@ -179,8 +179,8 @@ public class MoveMentScript : MonoBehaviour {
 			if(weaponActivated) 
 				playWeaponAnim() ;
 			else {
-				int k = Random.Range(1,4) ;
-				switch(k) {
+				int randomPunch = Random.Range(1,4) ;
+				switch(randomPunch) {
 				case 1:playpunch1Anim() ;
 					break ;
 				case 2:playpunch2Anim() ;
