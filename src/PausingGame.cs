@@ -1,9 +1,10 @@
 /*
  * Pauses and resumes the game through Time.timeScale and the pause menu canvas, and keeps the
  * background music in step. Start sets the game running, hides the canvas, hooks pauseGame and
- * resumeGame to the static events, which OnDestroy unhooks, and starts the music after 0.2 s. Escape pauses through the
- * pause event while running and resumes while stopped, and losing app focus also pauses. While
- * timeScale is 0, Update pauses the music again on any frame where it is playing.
+ * resumeGame to the static events, which OnDestroy unhooks, and starts the music after 0.2 s.
+ * Escape pauses through the pause event while running and resumes while stopped, and losing app
+ * focus also pauses. While timeScale is 0, Update pauses the music again on any frame where it is
+ * playing.
  */
 using UnityEngine;
 using System.Collections;
