@@ -55,7 +55,7 @@ public class TaskBarScript : MonoBehaviour
 		taskBar.fillAmount = TASK_COMPLETED / noOfTasks;
 
 //		add the listener for the background task completion
-		MoveMentScript.changeTaskBarValue += new MoveMentScript.ChangeTaskBar(ObjectiveCompleted);
+		MoveMentScript.changeTaskBarValue += ObjectiveCompleted;
 
 //		updates on the taskbar
 		if (taskBar != null) 
@@ -67,7 +67,7 @@ public class TaskBarScript : MonoBehaviour
 	void OnDisable ()
 	{
 //		remove the listener
-		MoveMentScript.changeTaskBarValue -= new MoveMentScript.ChangeTaskBar(ObjectiveCompleted);
+		MoveMentScript.changeTaskBarValue -= ObjectiveCompleted;
 	}
 
 //	called on event that the objective has been completed
