@@ -263,9 +263,7 @@ public class FightTests : FightScene
     public void Attacks_SetTheirFlagsAndTriggersUnlessAnAttackPlaysAndTurnToANearTarget()
     {
         Player();
-        GameObject target = Obj("target");
-        target.transform.position = new Vector3(1.5f, 0, 0);
-        target.SetActive(true);
+        GameObject target = Placed("target", new Vector3(1.5f, 0, 0));
         EnemyPosition.enemy = target.transform;
         Engine.Frame();
         buttons.frontKick = true;

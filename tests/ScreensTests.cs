@@ -10,8 +10,7 @@ public class ScreensTests : SceneTest
     public void Opening_ShowsTheLogosInTurnStartsTheAdSdkAndLoadsTheMenu()
     {
         Sound();
-        GameObject company = Obj("companyLogo"), games9 = Obj("games9Logo"), splash = Obj("gameSplash");
-        company.SetActive(true);
+        GameObject company = Placed("companyLogo", Vector3.zero), games9 = Obj("games9Logo"), splash = Obj("gameSplash");
         Build<ChangingScene>(s => { s.companyLogo = company; s.games9Logo = games9; s.gameSplash = splash; });
         Build<Calling9Games>();
         Assert.True(Printed("AdSdk.start()"));
@@ -259,8 +258,7 @@ public class ScreensTests : SceneTest
     {
         Sound();
         Go(LevelScript.LEVEL3);
-        GameObject canvas = Obj("PauseMenu_Canvas");
-        canvas.SetActive(true);
+        GameObject canvas = Placed("PauseMenu_Canvas", Vector3.zero);
         Build<PausingGame>();
         GamePauseMenu menu = Build<GamePauseMenu>();
         Engine.Frame();
